@@ -389,8 +389,7 @@ namespace NorreLix
 										case "KEEP":
 											FieldArray[k].Keep = ChildNode1.InnerXml;
 											// Each Keep name reads BaseTypes.xml only once; later
-											// fields with the same name skip this block, so their
-											// KeepIndex and chrKeepBaseType are not set here.
+											// fields with the same name take the slot read then.
 											if (!BaseTypesCollection.ContainsKey(ChildNode1.InnerXml))
 											{
 												docBaseType = new XmlDocument();
@@ -409,22 +408,22 @@ namespace NorreLix
 														INNode = node.InnerXml;
 													}
 												}
+												// A fresh buffer for each type, so a shorter list keeps
+												// no characters left from an earlier, longer one.
+												BaseType = new char[255];
 												LoadBaseType(INNode, BaseType);
 												// The base type slot is filled at the current
 												// collection count before the key is added, so the
 												// index kept in KeepIndex matches this slot.
 												BaseTypes[BaseTypesCollection.Count] = new char[BaseType.Length];
-												// BaseType is a shared 255-char buffer reused for
-												// every type, so slots beyond a short list still
-												// hold values from earlier, longer lists.
 												for (int j = 0; j < BaseType.Length; j++)
 												{
 													BaseTypes[BaseTypesCollection.Count][j] = BaseType[j];
-													FieldArray[k].chrKeepBaseType[j] = BaseType[j];               
 												}
-												FieldArray[k].KeepIndex = BaseTypesCollection.Count;
 												BaseTypesCollection.Add(ChildNode1.InnerXml, BaseTypesCollection.Count);
 											}
+											FieldArray[k].KeepIndex = (int)BaseTypesCollection[ChildNode1.InnerXml];
+											BaseTypes[FieldArray[k].KeepIndex].CopyTo(FieldArray[k].chrKeepBaseType, 0);
 											break;
 									}
 								}
@@ -504,10 +503,9 @@ namespace NorreLix
 					}
 					if (charQuote != ' ') 
 					{
-						// The quote char itself is written, such as ", while LoadProfile sends it
-						// to the Quote setter, which knows only NONE, DOUBLE and SINGLE and so
-						// reads it back as None.
-						sw.WriteLine("  <Quote>" + charQuote.ToString() + "</Quote>");  
+						// The quote is written by its name (Double, Single), the form that
+						// LoadProfile hands to the Quote setter.
+						sw.WriteLine("  <Quote>" + Quote + "</Quote>");  
 					}
 				}
 				if (boolSkipFirstLine)

@@ -133,7 +133,7 @@ namespace NorreLix
          set
          {
             strDLLFolderPath = value.Trim();
-            if (!strDLLFolderPath.EndsWith("\\"))
+            if (strDLLFolderPath.Length > 0 && !strDLLFolderPath.EndsWith("\\"))
             {
                strDLLFolderPath = value.Trim() + "\\";
             }
@@ -504,6 +504,9 @@ namespace NorreLix
                   }
                }
             }
+            //the last joined record is still pending at the end of the file
+            if (first)
+               sw.WriteLine(sbTemp);
             sw.Close();
             sw.Dispose();
             TMQLStatement.Connection.Close();
@@ -764,6 +767,11 @@ namespace NorreLix
             }
             TMQLStatement.Connection.Close();
             dtResultTable.AcceptChanges();
+            if (!string.IsNullOrEmpty(TMQLStatement.CommandParsed.SortBy))
+            {
+               dtResultTable.DefaultView.Sort = TMQLStatement.CommandParsed.SortBy;
+               dtResultTable = dtResultTable.DefaultView.ToTable();
+            }
             tmeStatistics.EndTime = DateTime.Now;
          }
          catch (System.Exception ex)
@@ -984,6 +992,11 @@ namespace NorreLix
             intWhereIndex++;
             while (intWhereIndex < 10000)
             {
+               if (AssemblyLoaded(strDLLFolderPath.Trim() + "where" + intWhereIndex.ToString() + ".dll"))
+               {
+                  intWhereIndex++;
+                  continue;
+               }
                if (!System.IO.File.Exists(strDLLFolderPath.Trim() + "where" + intWhereIndex.ToString() + ".dll"))
                   break;
                try
@@ -1114,6 +1127,11 @@ namespace NorreLix
             intFunctionIndex++;
             while (intFunctionIndex < 10000)
             {
+               if (AssemblyLoaded(strDLLFolderPath.Trim() + "function" + intFunctionIndex.ToString() + ".dll"))
+               {
+                  intFunctionIndex++;
+                  continue;
+               }
                if (!System.IO.File.Exists(strDLLFolderPath.Trim() + "function" + intFunctionIndex.ToString() + ".dll"))
                   break;
                try
@@ -1248,6 +1266,21 @@ namespace NorreLix
          }
          object ret = (object)FunctionsMethod.Invoke(Fo, oArgs);
          return ret.ToString();
+      }
+
+      /// <summary>
+      /// Tells if an assembly was already loaded from this path: Assembly.LoadFrom would hand that one back
+      /// even after the file was deleted and compiled anew, so such a name is passed over as a locked one is.
+      /// </summary>
+      private bool AssemblyLoaded(string AssemblyPath)
+      {
+         string FullPath = System.IO.Path.GetFullPath(AssemblyPath);
+         foreach (System.Reflection.Assembly asm in System.AppDomain.CurrentDomain.GetAssemblies())
+         {
+            if (!asm.IsDynamic && asm.Location == FullPath)
+               return true;
+         }
+         return false;
       }
 
       private string TemporaryFileName(string OriginalFileName)
