@@ -54,8 +54,8 @@ namespace NorreLix
                 objTM.Type = "DELIMITED";
                 objTM.Delimiter = "|";
 
-                objTM.FieldArray = new TMField[6];
-                objTM.Count = 6;
+                objTM.FieldArray = new TMField[9];
+                objTM.Count = 9;
                 objTM.FieldArray[0] = new TMField();
                 objTM.FieldArray[0].Name = "Name";
                 objTM.FieldArray[0].Text = "";
@@ -74,6 +74,15 @@ namespace NorreLix
                 objTM.FieldArray[5] = new TMField();
                 objTM.FieldArray[5].Name = "Affiliate";
                 objTM.FieldArray[5].Text = "";
+                objTM.FieldArray[6] = new TMField();
+                objTM.FieldArray[6].Name = "MSSQL";
+                objTM.FieldArray[6].Text = "";
+                objTM.FieldArray[7] = new TMField();
+                objTM.FieldArray[7].Name = "Packages";
+                objTM.FieldArray[7].Text = "";
+                objTM.FieldArray[8] = new TMField();
+                objTM.FieldArray[8].Name = "Components";
+                objTM.FieldArray[8].Text = "";
 
                 objTM.TMCCryptoEnable = true;
                 objTM.TMCCryptoHashAlgorithm = "SHA1";

@@ -180,11 +180,11 @@ namespace TextMasterSplitAndJoin
             {
                 switch (Settings.Default.Open)
                 {
-                    case "JOIN":
+                    case "SPLIT":
                         this.btnSplit_Click(sender, e);
                         break;
 
-                    case "SPLIT":
+                    case "JOIN":
                         this.btnJoin_Click(sender, e);
                         break;
                 }

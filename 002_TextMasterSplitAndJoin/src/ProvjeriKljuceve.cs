@@ -69,7 +69,7 @@ namespace TextMasterSplitAndJoin
         /// </summary>
         public void ProvjeriKljuc(string PrviKljuc)
         {
-            Katanac K = new Katanac();
+            NorreLix.TMLicensing K = new NorreLix.TMLicensing();
             NorreLix.TMField[] A;
 
             try
