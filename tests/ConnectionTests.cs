@@ -1,0 +1,52 @@
+using System.IO;
+using Xunit;
+
+namespace NorreLix.Tests
+{
+    public class ConnectionTests : TestFiles
+    {
+        [Fact]
+        public void KeepFieldsKeepOnlyTheirOwnBaseType()
+        {
+            string strData = Write("keep.dat", "a1b2c3d4e5f6");
+            // The second field repeats Letters; the third, Digits, is shorter than Letters and read after it.
+            TMConnection objTM = new TMConnection();
+            objTM.LoadProfile(Profile("keep.xml", "FIX", strData, "", "A,1,4,Letters", "B,5,4,Letters", "C,9,4,Digits"));
+            objTM.Open(true);
+            objTM.ReadNextLineParsed();
+            objTM.Close();
+            Assert.Equal(new[] { "ab", "cd", "56" }, new[] { objTM.Field(1).Text, objTM.Field(2).Text, objTM.Field(3).Text });
+        }
+
+        [Fact]
+        public void SavedDelimitedProfileKeepsItsQuotes()
+        {
+            string strData = Write("q.csv", "\"a,b\",\"c\"");
+            TMConnection objTM = new TMConnection();
+            objTM.LoadProfile(Profile("q.xml", "DELIMITED", strData, "<Delimiter>,</Delimiter><Quote>Double</Quote>", "X,0,0", "Y,0,0"));
+            objTM.SaveProfile();
+
+            TMConnection objLoaded = new TMConnection();
+            objLoaded.LoadProfile(Path.Combine(Folder, "q.xml"));
+            Assert.Equal("Double", objLoaded.Quote);
+            objLoaded.Open(true);
+            objLoaded.ReadNextLineParsed();
+            objLoaded.Close();
+            Assert.Equal("a,b", objLoaded.Field(1).Text);
+            Assert.Equal("\"a,b\",\"c\"", objLoaded.AllFieldsText());
+        }
+
+        [Fact]
+        public void BaseTypeControlerSetsAndRetrievesAnEntry()
+        {
+            string strFile = Path.Combine(Folder, "BaseTypes.xml");
+            File.Copy("BaseTypes.xml", strFile);
+            BaseTypeControler objControler = new BaseTypeControler();
+            Assert.Equal("", objControler.SetValue(strFile, "Vowels", "65,69,73,79,85"));
+            Assert.Equal("", objControler.SetValue(strFile, "Digits", "48,49"));
+            Assert.Equal("65,69,73,79,85", objControler.RetrieveValue(strFile, "Vowels"));
+            Assert.Equal("48,49", objControler.RetrieveValue(strFile, "Digits"));
+            Assert.StartsWith("ERROR:", objControler.RetrieveValue(Path.Combine(Folder, "none.xml"), "Digits"));
+        }
+    }
+}
