@@ -12,13 +12,24 @@ namespace NorreLix.Tests
     /// <summary>
     /// A fresh folder for each test's files, and helpers to write profiles and drive windows.
     /// </summary>
-    public class TestFiles
+    public class TestFiles : IDisposable
     {
         protected readonly string Folder = Path.Combine(Path.GetTempPath(), "nltest" + Guid.NewGuid().ToString("N"));
 
         public TestFiles()
         {
             Directory.CreateDirectory(Folder);
+        }
+
+        /// <summary>
+        /// Closes every window a test left open.
+        /// </summary>
+        public void Dispose()
+        {
+            foreach (Form frm in Application.OpenForms.Cast<Form>().ToList())
+            {
+                frm.Close();
+            }
         }
 
         protected string Write(string Name, params string[] Lines)

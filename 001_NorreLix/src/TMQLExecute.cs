@@ -1060,7 +1060,7 @@ namespace NorreLix
             csharpWhere += "    }\r\n";
             csharpWhere += "}\r\n";
             System.CodeDom.Compiler.CompilerResults cr = icc.CompileAssemblyFromSource(cp, csharpWhere);
-            if (cr.Errors.Count > 0)
+            if (cr.Errors.HasErrors)
             {
                string strError = "Compilation failed:\n";
                foreach (System.CodeDom.Compiler.CompilerError ce in cr.Errors)
@@ -1219,7 +1219,7 @@ namespace NorreLix
             //call compiler
             System.CodeDom.Compiler.CompilerResults cr = icc.CompileAssemblyFromSource(cp, csharpFunctions);
             //process results
-            if (cr.Errors.Count > 0)
+            if (cr.Errors.HasErrors)
             {
                string strError = "Compilation failed:\n";
                foreach (System.CodeDom.Compiler.CompilerError ce in cr.Errors)

@@ -94,13 +94,11 @@ namespace TextMasterSplitAndJoin
 
         private void FR_Disposed(object sender, EventArgs e)
         {
-            this.FR.Dispose();
             this.btnSplit.Enabled = true;
         }
 
         private void JO_Disposed(object sender, EventArgs e)
         {
-            this.JO.Dispose();
             this.btnJoin.Enabled = true;
         }
 
