@@ -24,7 +24,7 @@ namespace NorreLix.Tests
         /// <summary>
         /// Closes every window a test left open.
         /// </summary>
-        public void Dispose()
+        public virtual void Dispose()
         {
             foreach (Form frm in Application.OpenForms.Cast<Form>().ToList())
             {
