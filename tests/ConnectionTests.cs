@@ -37,6 +37,44 @@ namespace NorreLix.Tests
         }
 
         [Fact]
+        public void AProfileLoadedAgainIntoOneConnectionReadsItsFields()
+        {
+            string strProfile = Profile("again.xml", "FIX", Write("again.dat", "abcd"), "", "A,1,2", "B,3,2");
+            TMConnection objTM = new TMConnection();
+            objTM.LoadProfile(strProfile);
+            objTM.LoadProfile(strProfile);
+            objTM.Open(true);
+            objTM.ReadNextLineParsed();
+            objTM.Close();
+            Assert.Equal(2, objTM.Count);
+            Assert.Equal("cd", objTM.Field(2).Text);
+        }
+
+        [Fact]
+        public void DecryptWithTheRightPasswordWorksAfterAWrongOne()
+        {
+            string strData = Write("secret.dat", "first line", "second line");
+            TMConnection objTM = Crypto("right");
+            objTM.Encrypt(strData);
+            Assert.NotEqual("first line", File.ReadAllLines(strData)[0]);
+            Assert.Throws<System.ApplicationException>(() => Crypto("wrong").Decrypt(strData));
+            objTM.Decrypt(strData);
+            Assert.Equal(new[] { "first line", "second line" }, File.ReadAllLines(strData));
+        }
+
+        private static TMConnection Crypto(string PassPhrase)
+        {
+            TMConnection objTM = new TMConnection();
+            objTM.TMCCryptoPassPhrase = PassPhrase;
+            objTM.TMCCryptoSaltValue = "salt value";
+            objTM.TMCCryptoHashAlgorithm = "SHA1";
+            objTM.TMCCryptoPasswordIterations = 2;
+            objTM.TMCCryptoInitVector = "@1B2c3D4e5F6g7H8";
+            objTM.TMCCryptoKeySize = 256;
+            return objTM;
+        }
+
+        [Fact]
         public void BaseTypeControlerSetsAndRetrievesAnEntry()
         {
             string strFile = Path.Combine(Folder, "BaseTypes.xml");

@@ -43,7 +43,7 @@ namespace NorreLix.Tests
             TMConnection objWrite = new TMConnection();
             objWrite.LoadProfile(strProfile);
             objWrite.Open(false);
-            foreach (string strLine in new[] { "Ann Lee,Oslo", "Bob Ray,Rome" })
+            foreach (string strLine in new[] { "Ann Lee,Oslo", "Bob Ray,Rome", "Cy Day," })
             {
                 objWrite.FieldArray[0].Text = strLine.Split(',')[0];
                 objWrite.FieldArray[1].Text = strLine.Split(',')[1];
@@ -59,13 +59,15 @@ namespace NorreLix.Tests
             objRead.ReadNextLineParsed();
             Assert.Equal("Bob Ray|Rome", objRead.Field(1).Text + "|" + objRead.Field(2).Text);
             objRead.ReadNextLineParsed();
+            Assert.Equal("Cy Day|", objRead.Field(1).Text + "|" + objRead.Field(2).Text);
+            objRead.ReadNextLineParsed();
             Assert.True(objRead.EOF);
 
             TMQLParser objStatement = new TMQLParser();
             objStatement.ParseQuery("SELECT CITY, NAME FROM \"" + strProfile + "\" WHERE CITY <> \"Oslo\"");
             TMQLExecute objExecute = new TMQLExecute();
             objExecute.Execute(objStatement, true, "");
-            Assert.Equal(new[] { "Rome|Bob Ray" }, objExecute.ResultTable.Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray)));
+            Assert.Equal(new[] { "Rome|Bob Ray", "|Cy Day" }, objExecute.ResultTable.Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray)));
         }
 
         [Fact]

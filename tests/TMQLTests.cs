@@ -64,13 +64,15 @@ namespace NorreLix.Tests
             objExecute.PartialReadCount = 1;
             objExecute.PartialReadOffset = 2;
             objExecute.Execute(objStatement, true, "");
-            Assert.Equal("FGHIJ050Y", Rows(objExecute)[0]);
+            Assert.Equal(new[] { "FGHIJ050Y" }, Rows(objExecute));
         }
 
         [Fact]
-        public void DeleteRemovesTheMatchingLines()
+        public void DeleteRemovesAndCountsTheMatchingLines()
         {
-            Run("DELETE FROM \"" + strData + "\" [1,5,\"NAME\"][6,4] WHERE NAME = \"FGHIJ\" OR NAME = \"KLMNO\"");
+            Assert.Equal(1, Run("DELETE TOP 1 FROM \"" + strData + "\" [1,5,\"NAME\"][6,4] WHERE NAME <> \"ABCDE\"").Statistics.LinesProcessed);
+            Assert.Equal(new[] { "ABCDE123X", "KLMNO200Z" }, File.ReadAllLines(strData));
+            Assert.Equal(1, Run("DELETE FROM \"" + strData + "\" [1,5,\"NAME\"][6,4] WHERE NAME = \"KLMNO\"").Statistics.LinesProcessed);
             Assert.Equal(new[] { "ABCDE123X" }, File.ReadAllLines(strData));
         }
 
@@ -95,6 +97,10 @@ namespace NorreLix.Tests
             TMQLExecute objExecute = Run("TMJOIN \"H\" FROM \"" + strFile + "\"");
             Assert.Equal(new[] { "H1 ab", "H2 cde" }, File.ReadAllLines(strFile));
             Assert.Equal(5, objExecute.Statistics.LinesProcessed);
+
+            File.WriteAllLines(strFile, new[] { "H1", "a", "H2", "b" });
+            Run("TMJOIN TOP 3 \"H\" FROM \"" + strFile + "\"");
+            Assert.Equal(new[] { "H1a", "H2", "b" }, File.ReadAllLines(strFile));
         }
 
         [Fact]
@@ -110,6 +116,18 @@ namespace NorreLix.Tests
                 Assert.Equal(new[] { strName + (strName == "ABCDE" ? "|123X" : "|200Z") }, Rows(objExecute));
                 Assert.Equal("", objExecute.DLLFolderPath);
             }
+        }
+
+        [Fact]
+        public void TheCodeIsWrittenInTheFolderExecuteIsGiven()
+        {
+            string strCode = Directory.CreateDirectory(Path.Combine(Folder, "code")).FullName;
+            TMQLParser objStatement = new TMQLParser();
+            objStatement.ParseQuery("SELECT [1,5,\"NAME\"][6,4] FROM \"" + strData + "\" WHERE NAME = \"ABCDE\"");
+            TMQLExecute objExecute = new TMQLExecute();
+            objExecute.Execute(objStatement, true, strCode);
+            Assert.Equal(new[] { "ABCDE|123X" }, Rows(objExecute));
+            Assert.NotEmpty(Directory.GetFiles(strCode, "where*.dll"));
         }
 
         [Theory]

@@ -282,6 +282,7 @@ namespace NorreLix
 				// ChildNodes[1] is taken as the root, which holds only when the profile starts
 				// with an XML declaration as its first node.
 				XmlNode root = InputXmlDoc.ChildNodes[1];
+				intFieldCount = 0;
 				foreach (XmlNode ParentNode in root.ChildNodes)
 				{
 					if (ParentNode.Name.ToUpper() == "CONNECTION")
@@ -334,8 +335,6 @@ namespace NorreLix
 						{
 							if (ChildNode.Name.ToUpper() == "FIELD")
 							{
-								// The count is only ever added to, so calling LoadProfile twice on
-								// one instance gives a count larger than the new FieldArray.
 								intFieldCount++;
 							}
 						}
@@ -628,7 +627,7 @@ namespace NorreLix
 						{
 							// Columns are read by position, so the table's column order must match
 							// the profile's field order.
-							FieldArray[i].Text = reader.GetSqlString(i).ToString(); 
+							FieldArray[i].Text = reader.IsDBNull(i) ? "" : reader.GetSqlString(i).ToString(); 
 						}
 						break;
 				}
@@ -1534,6 +1533,8 @@ namespace NorreLix
 			}
 			catch(Exception E)
 			{
+				if (sr != null) sr.Close();
+				if (stwr != null) stwr.Close();
 				ApplicationException AppException = new ApplicationException("Load Fields From File:" + E.Message);
 				AppException.Source="System";
 				throw AppException;
@@ -1566,6 +1567,8 @@ namespace NorreLix
 			}
 			catch(Exception E)
 			{
+				if (sr != null) sr.Close();
+				if (stwr != null) stwr.Close();
 				ApplicationException AppException = new ApplicationException("Load Fields From File:" + E.Message);
 				AppException.Source="System";
 				throw AppException;
@@ -1596,6 +1599,8 @@ namespace NorreLix
 			}
 			catch(Exception E)
 			{
+				if (sr != null) sr.Close();
+				if (stwr != null) stwr.Close();
 				ApplicationException AppException = new ApplicationException("Load Fields From File:" + E.Message);
 				AppException.Source="System";
 				throw AppException;
@@ -1627,6 +1632,8 @@ namespace NorreLix
 			}
 			catch(Exception E)
 			{
+				if (sr != null) sr.Close();
+				if (stwr != null) stwr.Close();
 				ApplicationException AppException = new ApplicationException("Load Fields From File:" + E.Message);
 				AppException.Source="System";
 				throw AppException;

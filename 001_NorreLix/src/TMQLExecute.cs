@@ -133,9 +133,9 @@ namespace NorreLix
          set
          {
             strDLLFolderPath = value.Trim();
-            if (strDLLFolderPath.Length > 0 && !strDLLFolderPath.EndsWith("\\"))
+            if (strDLLFolderPath.Length > 0 && !strDLLFolderPath.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString()))
             {
-               strDLLFolderPath = value.Trim() + "\\";
+               strDLLFolderPath = value.Trim() + System.IO.Path.DirectorySeparatorChar;
             }
          }
       }
@@ -314,7 +314,7 @@ namespace NorreLix
          try
          {
             boolGenerateCode = CreateCode;
-            strDLLFolderPath = CodePath;
+            DLLFolderPath = CodePath;
             tmeStatistics.ListOfCounters = new List<int[]>();
             INStatement.Connection.TempPath = strDLLFolderPath;
             if (INStatement.CommandParsed.IsExtended)
@@ -405,10 +405,9 @@ namespace NorreLix
                      {
                         if (!ExecuteWhere() && TMQLStatement.CommandParsed.WhereExists)
                         {
-                           tmeStatistics.LinesProcessed++;
                            sw.WriteLine(TMQLStatement.Connection.InputLine);
                         }
-                        else if (!TMQLStatement.CommandParsed.WhereExists)
+                        else
                         {
                            tmeStatistics.LinesProcessed++;
                         }
@@ -460,6 +459,11 @@ namespace NorreLix
                {
                   if (tmeStatistics.LinesProcessed >= TMQLStatement.CommandParsed.TotalLines && TMQLStatement.CommandParsed.TotalLines > 0)
                   {
+                     if (first)
+                     {
+                        sw.WriteLine(sbTemp);
+                        first = false;
+                     }
                      sw.WriteLine(TMQLStatement.Connection.InputLine);
                      TMQLStatement.Connection.ReadNextLineParsed();
                   }
@@ -724,7 +728,7 @@ namespace NorreLix
                         {
                            if (intPartialReadOffset > 0)
                            {
-                              if ((intPartialReadOffset <= tmeStatistics.LinesProcessed) && (intPartialReadCount + intPartialReadOffset >= tmeStatistics.LinesProcessed))
+                              if ((intPartialReadOffset <= tmeStatistics.LinesProcessed) && (intPartialReadCount + intPartialReadOffset > tmeStatistics.LinesProcessed))
                               {
                                  myRow = dtResultTable.NewRow();
                                  cindex = 0;
@@ -735,7 +739,7 @@ namespace NorreLix
                                  dtResultTable.Rows.Add(myRow);
                                  myRow.AcceptChanges();
                               }                           
-                              else if (intPartialReadCount + intPartialReadOffset < tmeStatistics.LinesProcessed && !boolPartialReadContinue)
+                              else if (intPartialReadCount + intPartialReadOffset <= tmeStatistics.LinesProcessed && !boolPartialReadContinue)
                               {
                                  break;
                               }
@@ -992,7 +996,7 @@ namespace NorreLix
             intWhereIndex++;
             while (intWhereIndex < 10000)
             {
-               if (AssemblyLoaded(strDLLFolderPath.Trim() + "where" + intWhereIndex.ToString() + ".dll"))
+               if (AssemblyLoaded("where" + intWhereIndex.ToString()))
                {
                   intWhereIndex++;
                   continue;
@@ -1127,7 +1131,7 @@ namespace NorreLix
             intFunctionIndex++;
             while (intFunctionIndex < 10000)
             {
-               if (AssemblyLoaded(strDLLFolderPath.Trim() + "function" + intFunctionIndex.ToString() + ".dll"))
+               if (AssemblyLoaded("function" + intFunctionIndex.ToString()))
                {
                   intFunctionIndex++;
                   continue;
@@ -1269,15 +1273,14 @@ namespace NorreLix
       }
 
       /// <summary>
-      /// Tells if an assembly was already loaded from this path: Assembly.LoadFrom would hand that one back
-      /// even after the file was deleted and compiled anew, so such a name is passed over as a locked one is.
+      /// Tells if an assembly of this name was already loaded: Assembly.LoadFrom would hand that one back
+      /// for a file of the same name, compiled anew or in another folder, so such a name is passed over as a locked one is.
       /// </summary>
-      private bool AssemblyLoaded(string AssemblyPath)
+      private bool AssemblyLoaded(string AssemblyName)
       {
-         string FullPath = System.IO.Path.GetFullPath(AssemblyPath);
          foreach (System.Reflection.Assembly asm in System.AppDomain.CurrentDomain.GetAssemblies())
          {
-            if (!asm.IsDynamic && asm.Location == FullPath)
+            if (!asm.IsDynamic && asm.GetName().Name == AssemblyName)
                return true;
          }
          return false;
