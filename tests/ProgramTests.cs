@@ -63,30 +63,33 @@ namespace NorreLix.Tests
             Form1 frmSplit = OpenForm<Form1>();
             Assert.Equal("TextMaster File Split", frmSplit.Text);
             Control<TextBox>(frmSplit, "txtFile").Text = strFile;
+            Control<NumericUpDown>(frmSplit, "nudSize").Value = 1;
+            Click(frmSplit, "btnSplit");
+            Assert.Equal("5 parts written.", Control<Label>(frmSplit, "lblStatus").Text);
             Control<NumericUpDown>(frmSplit, "nudSize").Value = 2;
             Click(frmSplit, "btnSplit");
             Assert.Equal("3 parts written.", Control<Label>(frmSplit, "lblStatus").Text);
             Assert.Equal(new long[] { 2048, 2048, 904 }, Enumerable.Range(1, 3).Select(i => new FileInfo(strFile + "." + i.ToString("000")).Length));
-            Control<NumericUpDown>(frmSplit, "nudSize").Value = 1;
-            Click(frmSplit, "btnSplit");
-            Assert.Equal("5 parts written.", Control<Label>(frmSplit, "lblStatus").Text);
             File.Delete(strFile);
 
             Click(frmMain, "btnJoin");
             Join frmJoin = OpenForm<Join>();
             Control<TextBox>(frmJoin, "txtFile").Text = strFile + ".001";
             Click(frmJoin, "btnJoin");
-            Assert.Equal("5 parts joined into data.bin.", Control<Label>(frmJoin, "lblStatus").Text);
+            Assert.Equal("3 parts joined into data.bin.", Control<Label>(frmJoin, "lblStatus").Text);
             Assert.Equal(Content, File.ReadAllBytes(strFile));
 
             string strMissing = Path.Combine(Folder, "missing.bin");
-            Control<TextBox>(frmSplit, "txtFile").Text = strMissing;
-            Click(frmSplit, "btnSplit");
-            Assert.Contains("is not there", Control<Label>(frmSplit, "lblStatus").Text);
+            foreach (string strName in new[] { strMissing, " " })
+            {
+                Control<TextBox>(frmSplit, "txtFile").Text = strName;
+                Click(frmSplit, "btnSplit");
+                Assert.Contains("is not there", Control<Label>(frmSplit, "lblStatus").Text);
+            }
             Control<TextBox>(frmJoin, "txtFile").Text = strMissing + ".001";
             Click(frmJoin, "btnJoin");
             Assert.Contains("is not there", Control<Label>(frmJoin, "lblStatus").Text);
-            Assert.Equal(6, Directory.GetFiles(Folder).Length);
+            Assert.Equal(4, Directory.GetFiles(Folder).Length);
         }
 
         [Fact]
@@ -132,11 +135,15 @@ namespace NorreLix.Tests
 
             Form1 frmSplit = new Form1();
             frmSplit.TMEMAILEn = new TMPEntities();
+            frmSplit.TMEMAILEn.Add(new TMField { Name = "Ann", Text = "ann@example.test" });
             frmSplit.TMEMAILEn.Add(new TMField { Name = "Bob", Text = "bob@example.test" });
             frmSplit.Show();
             Control<TextBox>(frmSplit, "txtFile").Text = strFile;
             Control<NumericUpDown>(frmSplit, "nudSize").Value = 1;
             Control<CheckBox>(frmSplit, "chkMail").Checked = true;
+            Control<ComboBox>(frmSplit, "cbEntries").SelectedIndex = 1;
+            // E-Mail Settings removes Bob while the split window still shows him.
+            frmSplit.TMEMAILEn.Remove(1);
             Click(frmSplit, "btnSplit");
             thrServer.Join(10000);
             objListener.Stop();

@@ -21,6 +21,11 @@ namespace TextMasterSplitAndJoin
         /// </summary>
         public TMPEntities TMEMAILEn;
 
+        /// <summary>
+        /// The address of each entry listed in cbEntries, as it was when listed.
+        /// </summary>
+        private System.Collections.Generic.List<string> lstAddresses = new System.Collections.Generic.List<string>();
+
         #endregion
 
         #region Constructors
@@ -61,11 +66,13 @@ namespace TextMasterSplitAndJoin
         private void chkMail_CheckedChanged(object sender, EventArgs e)
         {
             this.cbEntries.Items.Clear();
+            this.lstAddresses.Clear();
             if (this.chkMail.Checked && this.TMEMAILEn != null)
             {
                 foreach (TMField Entry in this.TMEMAILEn)
                 {
                     this.cbEntries.Items.Add(Entry.Name + " <" + Entry.Text + ">");
+                    this.lstAddresses.Add(Entry.Text);
                 }
                 if (this.cbEntries.Items.Count > 0)
                 {
@@ -77,12 +84,12 @@ namespace TextMasterSplitAndJoin
 
         private void btnSplit_Click(object sender, EventArgs e)
         {
-            FileInfo fiInput = new FileInfo(this.txtFile.Text.Trim());
-            if (this.txtFile.Text.Trim().Length == 0 || !fiInput.Exists)
+            if (this.txtFile.Text.Trim().Length == 0 || !File.Exists(this.txtFile.Text.Trim()))
             {
                 this.lblStatus.Text = "The file " + this.txtFile.Text.Trim() + " is not there.";
                 return;
             }
+            FileInfo fiInput = new FileInfo(this.txtFile.Text.Trim());
             if (this.chkMail.Checked && this.cbEntries.SelectedIndex < 0)
             {
                 this.lblStatus.Text = "Choose whom to mail the parts to.";
@@ -111,11 +118,16 @@ namespace TextMasterSplitAndJoin
                 }
                 while (fsInput.Position < fsInput.Length);
             }
+            // Join takes every part that follows, so parts left from an earlier split into more parts go.
+            for (int i = intParts + 1; File.Exists(PartName(fiInput.FullName, i)); i++)
+            {
+                File.Delete(PartName(fiInput.FullName, i));
+            }
             this.lblStatus.Text = intParts.ToString() + " parts written.";
 
             if (this.chkMail.Checked)
             {
-                this.MailParts(fiInput.FullName, intParts, this.TMEMAILEn.Item(this.cbEntries.SelectedIndex).Text);
+                this.MailParts(fiInput.FullName, intParts, this.lstAddresses[this.cbEntries.SelectedIndex]);
             }
         }
 
