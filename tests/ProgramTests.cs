@@ -153,6 +153,9 @@ namespace NorreLix.Tests
             Assert.Contains("RCPT TO:<bob@example.test>", Messages[0]);
             Assert.Contains("mail.txt.001", Messages[0]);
             Assert.Contains("mail.txt.002", Messages[1]);
+            Control<CheckBox>(frmSplit, "chkMail").Checked = false;
+            Click(frmSplit, "btnSplit");
+            Assert.Equal("2 parts written.", Control<Label>(frmSplit, "lblStatus").Text);
         }
 
         /// <summary>

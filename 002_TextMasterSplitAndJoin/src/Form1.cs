@@ -141,11 +141,13 @@ namespace TextMasterSplitAndJoin
                 SmtpClient objSmtp = new SmtpClient(Settings.Default.SmtpServer, Settings.Default.SmtpPort);
                 for (int i = 1; i <= Parts; i++)
                 {
+                    // Mono's MailMessage leaves its attachments open when disposed, so each is disposed itself.
+                    using (Attachment objPart = new Attachment(PartName(FileName, i)))
                     using (MailMessage objMessage = new MailMessage(Settings.Default.SmtpSender, Address))
                     {
                         objMessage.Subject = Path.GetFileName(FileName) + " part " + i.ToString() + " of " + Parts.ToString();
                         objMessage.Body = objMessage.Subject;
-                        objMessage.Attachments.Add(new Attachment(PartName(FileName, i)));
+                        objMessage.Attachments.Add(objPart);
                         objSmtp.Send(objMessage);
                     }
                 }
