@@ -1,6 +1,7 @@
 namespace TextMasterSplitAndJoin
 {
     using System;
+    using System.Collections.Generic;
     using System.IO;
     using System.Net.Mail;
     using System.Windows.Forms;
@@ -24,7 +25,7 @@ namespace TextMasterSplitAndJoin
         /// <summary>
         /// The address of each entry listed in cbEntries, as it was when listed.
         /// </summary>
-        private System.Collections.Generic.List<string> lstAddresses = new System.Collections.Generic.List<string>();
+        private List<string> lstAddresses = new List<string>();
 
         #endregion
 
