@@ -65,6 +65,20 @@ namespace NorreLix.Tests
             objExecute.PartialReadOffset = 2;
             objExecute.Execute(objStatement, true, "");
             Assert.Equal(new[] { "FGHIJ050Y" }, Rows(objExecute));
+            // a second run on the same instance starts its columns and counts afresh
+            objExecute.Execute(objStatement, true, "");
+            Assert.Equal(new[] { "FGHIJ050Y" }, Rows(objExecute));
+        }
+
+        [Fact]
+        public void WithoutCodeGenerationTheWhereClauseAndFunctionsRunInMemory()
+        {
+            TMQLParser objStatement = new TMQLParser();
+            objStatement.ParseQuery("SELECT [1,5,\"NAME\"][6,4] {NAME.ToLower()} FROM \"" + strData + "\" WHERE NAME <> \"FGHIJ\"");
+            TMQLExecute objExecute = new TMQLExecute();
+            objExecute.Execute(objStatement, false, Folder);
+            Assert.Equal(new[] { "ABCDE|123X|abcde", "KLMNO|200Z|klmno" }, Rows(objExecute));
+            Assert.Empty(Directory.GetFiles(Folder, "*.dll"));
         }
 
         [Fact]
@@ -74,6 +88,13 @@ namespace NorreLix.Tests
             Assert.Equal(new[] { "ABCDE123X", "KLMNO200Z" }, File.ReadAllLines(strData));
             Assert.Equal(1, Run("DELETE FROM \"" + strData + "\" [1,5,\"NAME\"][6,4] WHERE NAME = \"KLMNO\"").Statistics.LinesProcessed);
             Assert.Equal(new[] { "ABCDE123X" }, File.ReadAllLines(strData));
+
+            // the temporary file of a name with two dots is not the one of a name cut at its first dot
+            string strDotted = Write("in.v1.dat", "A", "B");
+            Write("in.bak", "keep");
+            Run("DELETE FROM \"" + strDotted + "\" WHERE FIELD0 = \"A\"");
+            Assert.Equal(new[] { "B" }, File.ReadAllLines(strDotted));
+            Assert.Equal(new[] { "keep" }, File.ReadAllLines(Path.Combine(Folder, "in.bak")));
         }
 
         [Fact]

@@ -93,8 +93,7 @@ namespace NorreLix
             intPartialReadCount = value;
             if (intPartialReadCount < 0)
                intPartialReadCount = 0;
-            if (intPartialReadCount > 0)
-               boolPartialRead = true;
+            boolPartialRead = intPartialReadCount > 0;
          }
       }
       /// <summary>
@@ -316,6 +315,7 @@ namespace NorreLix
             boolGenerateCode = CreateCode;
             DLLFolderPath = CodePath;
             tmeStatistics.ListOfCounters = new List<int[]>();
+            tmeStatistics.LinesProcessed = 0;
             INStatement.Connection.TempPath = strDLLFolderPath;
             if (INStatement.CommandParsed.IsExtended)
             {
@@ -654,6 +654,7 @@ namespace NorreLix
          {
             cindex = 0;
             tmeStatistics.StartTime = DateTime.Now;
+            dtResultTable = new System.Data.DataTable();
             dcColumn = new System.Data.DataColumn[TMQLStatement.Output.Count];
             foreach (TMOutput to in TMQLStatement.Output)
             {
@@ -989,12 +990,11 @@ namespace NorreLix
       {
          if (!INStatement.CommandParsed.WhereExists)
             return;
-         //check generation 
-         if (boolGenerateCode)
+         //compile the where clause: into a file when code generation is on, else in memory
          {
             //generate a source code file with an unique name
             intWhereIndex++;
-            while (intWhereIndex < 10000)
+            while (boolGenerateCode && intWhereIndex < 10000)
             {
                if (AssemblyLoaded("where" + intWhereIndex.ToString()))
                {
@@ -1023,8 +1023,9 @@ namespace NorreLix
             System.CodeDom.Compiler.ICodeCompiler icc = c.CreateCompiler();
             System.CodeDom.Compiler.CompilerParameters cp = new System.CodeDom.Compiler.CompilerParameters();
             cp.GenerateExecutable = false;
-            cp.GenerateInMemory = false;
-            cp.OutputAssembly = sCompilerOutput;
+            cp.GenerateInMemory = !boolGenerateCode;
+            if (boolGenerateCode)
+               cp.OutputAssembly = sCompilerOutput;
             cp.MainClass = "TMQLWhereClassLibrary.Where";
             foreach (System.Reflection.Assembly asm in System.AppDomain.CurrentDomain.GetAssemblies ())
             {
@@ -1077,7 +1078,7 @@ namespace NorreLix
             }
             else
             {
-               Wassem = System.Reflection.Assembly.LoadFrom(sCompilerOutput);
+               Wassem = boolGenerateCode ? System.Reflection.Assembly.LoadFrom(sCompilerOutput) : cr.CompiledAssembly;
                Wo = Wassem.CreateInstance("TMQLWhereClassLibrary.Where");
                WhereClauseMethod = Wassem.GetType("TMQLWhereClassLibrary.Where").GetMethod("Execute");
             }
@@ -1126,10 +1127,10 @@ namespace NorreLix
 
       private void PrepareFunctions(TMQLParser INStatement, bool Extended)
       {
-         if (boolGenerateCode)
+         //compile the functions: into a file when code generation is on, else in memory
          {
             intFunctionIndex++;
-            while (intFunctionIndex < 10000)
+            while (boolGenerateCode && intFunctionIndex < 10000)
             {
                if (AssemblyLoaded("function" + intFunctionIndex.ToString()))
                {
@@ -1158,8 +1159,9 @@ namespace NorreLix
             System.CodeDom.Compiler.ICodeCompiler icc = c.CreateCompiler();
             System.CodeDom.Compiler.CompilerParameters cp = new System.CodeDom.Compiler.CompilerParameters();
             cp.GenerateExecutable = false;
-            cp.GenerateInMemory = false;
-            cp.OutputAssembly = strFunctionsCode;
+            cp.GenerateInMemory = !boolGenerateCode;
+            if (boolGenerateCode)
+               cp.OutputAssembly = strFunctionsCode;
             cp.MainClass = "TMQLFunctionClassLibrary.Functions";
             foreach (System.Reflection.Assembly r in System.AppDomain.CurrentDomain.GetAssemblies())
             {
@@ -1237,7 +1239,7 @@ namespace NorreLix
             }
             else
             {
-               Fassem = System.Reflection.Assembly.LoadFrom(sCompilerOutput);
+               Fassem = boolGenerateCode ? System.Reflection.Assembly.LoadFrom(sCompilerOutput) : cr.CompiledAssembly;
                Fo = Fassem.CreateInstance("TMQLFunctionClassLibrary.Functions");
                FunctionsMethod = Fassem.GetType("TMQLFunctionClassLibrary.Functions").GetMethod("Execute");
             }
@@ -1289,15 +1291,15 @@ namespace NorreLix
       private string TemporaryFileName(string OriginalFileName)
       {
          string TMTempPath = "";
-         if (OriginalFileName.IndexOf(".") > 0)
+         if (System.IO.Path.GetFileName(OriginalFileName).IndexOf(".") > 0)
          {
             if (!OriginalFileName.ToUpper().EndsWith("BAK"))
             {
-               TMTempPath = OriginalFileName.Substring(0, OriginalFileName.IndexOf(".")) + ".bak";
+               TMTempPath = OriginalFileName.Substring(0, OriginalFileName.LastIndexOf(".")) + ".bak";
             }
             else
             {
-               TMTempPath = OriginalFileName.Substring(0, OriginalFileName.IndexOf(".")) + ".ba1";
+               TMTempPath = OriginalFileName.Substring(0, OriginalFileName.LastIndexOf(".")) + ".ba1";
             }
          }
          else
