@@ -8,14 +8,24 @@ namespace NorreLix.Tests
         [Fact]
         public void KeepFieldsKeepOnlyTheirOwnBaseType()
         {
-            string strData = Write("keep.dat", "a1b2c3d4e5f6");
-            // The second field repeats Letters; the third, Digits, is shorter than Letters and read after it.
+            string strData = Write("keep.dat", "a1b2c3d4e5f6a b");
+            // The second field repeats Letters; the third, Digits, is shorter than Letters and read after it;
+            // the fourth keeps a type of a single code.
+            string strBaseTypes = File.ReadAllText("BaseTypes.xml");
+            new BaseTypeControler().SetValue(Path.GetFullPath("BaseTypes.xml"), "Space", "32");
             TMConnection objTM = new TMConnection();
-            objTM.LoadProfile(Profile("keep.xml", "FIX", strData, "", "A,1,4,Letters", "B,5,4,Letters", "C,9,4,Digits"));
+            try
+            {
+                objTM.LoadProfile(Profile("keep.xml", "FIX", strData, "", "A,1,4,Letters", "B,5,4,Letters", "C,9,4,Digits", "D,13,3,Space"));
+            }
+            finally
+            {
+                File.WriteAllText("BaseTypes.xml", strBaseTypes);
+            }
             objTM.Open(true);
             objTM.ReadNextLineParsed();
             objTM.Close();
-            Assert.Equal(new[] { "ab", "cd", "56" }, new[] { objTM.Field(1).Text, objTM.Field(2).Text, objTM.Field(3).Text });
+            Assert.Equal(new[] { "ab", "cd", "56", " " }, new[] { objTM.Field(1).Text, objTM.Field(2).Text, objTM.Field(3).Text, objTM.Field(4).Text });
         }
 
         [Fact]
@@ -53,13 +63,16 @@ namespace NorreLix.Tests
         [Fact]
         public void DecryptWithTheRightPasswordWorksAfterAWrongOne()
         {
-            string strData = Write("secret.dat", "first line", "second line");
+            // a name with two dots, beside a file that has the name cut at its first dot
+            string strData = Write("secret.v1.dat", "first line", "second line");
+            Write("secret.bak", "keep");
             TMConnection objTM = Crypto("right");
             objTM.Encrypt(strData);
             Assert.NotEqual("first line", File.ReadAllLines(strData)[0]);
             Assert.Throws<System.ApplicationException>(() => Crypto("wrong").Decrypt(strData));
             objTM.Decrypt(strData);
             Assert.Equal(new[] { "first line", "second line" }, File.ReadAllLines(strData));
+            Assert.Equal(new[] { "keep" }, File.ReadAllLines(Path.Combine(Folder, "secret.bak")));
         }
 
         private static TMConnection Crypto(string PassPhrase)

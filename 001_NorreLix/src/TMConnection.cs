@@ -287,7 +287,7 @@ namespace NorreLix
 				{
 					if (ParentNode.Name.ToUpper() == "CONNECTION")
 					{
-						strConnectionString = ParentNode.InnerXml;
+						strConnectionString = ParentNode.InnerText;
 					}
 					if (ParentNode.Name.ToUpper() == "TYPE")
 					{
@@ -377,7 +377,7 @@ namespace NorreLix
 											FieldArray[k].DefaultFlag = true;
 											// An empty Default element still sets DefaultFlag, yet
 											// Default is left at its previous value.
-											if (ChildNode1.InnerText.Length > 0) { FieldArray[k].Default = ChildNode1.InnerXml;}
+											if (ChildNode1.InnerText.Length > 0) { FieldArray[k].Default = ChildNode1.InnerText;}
 											break;
 										case "NULL":
 											FieldArray[k].AllowNull = true;
@@ -479,12 +479,12 @@ namespace NorreLix
 			StreamWriter sw;
 			try
 			{
-				sw = new StreamWriter(SourceName, false, System.Text.Encoding.Default);
+				sw = new StreamWriter(SourceName, false, System.Text.Encoding.UTF8);
 				sw.WriteLine("<?xml version=\"1.0\" encoding=\"utf-8\" ?>");
-				// The name attribute holds the connection string, not the profile name, and values
-				// are written without XML escaping.
-				sw.WriteLine("<Source name=\"" + strConnectionString.Trim() + "\">");
-				sw.WriteLine("  <Connection>" + strConnectionString.Trim() + "</Connection>");
+				// The name attribute holds the connection string, not the profile name; the
+				// connection string, field names and defaults are escaped for XML.
+				sw.WriteLine("<Source name=\"" + System.Security.SecurityElement.Escape(strConnectionString.Trim()) + "\">");
+				sw.WriteLine("  <Connection>" + System.Security.SecurityElement.Escape(strConnectionString.Trim()) + "</Connection>");
 				sw.WriteLine("  <Type>" + strType.Trim() + "</Type>");  
 				if (strType.Trim().ToUpper() == "DELIMITED")  
 				{
@@ -532,13 +532,13 @@ namespace NorreLix
 					sw.WriteLine("    <Fields>");  
 					foreach (TMField Field in FieldArray)
 					{
-						sw.WriteLine("      <Field name =\"" + Field.Name + "\">");  
+						sw.WriteLine("      <Field name =\"" + System.Security.SecurityElement.Escape(Field.Name) + "\">");  
 						sw.WriteLine("        <Start>" + Field.Start.ToString() + "</Start>");  
 						sw.WriteLine("        <End>" + Field.End.ToString() + "</End>");  
 						sw.WriteLine("        <Length>" + Field.Length.ToString() + "</Length>");  
 						if (Field.DefaultFlag)
 						{
-							sw.WriteLine("        <Default>" + Field.Default + "</Default>"); 
+							sw.WriteLine("        <Default>" + System.Security.SecurityElement.Escape(Field.Default) + "</Default>"); 
 						}
 						if (!Field.AllowNull)
 						{
@@ -694,9 +694,8 @@ namespace NorreLix
 					{
 						switch (charQuote)
 						{
-							// IndexOf > 0 misses a delimiter at position 0, so such a value is
-							// written unquoted. Embedded quotes are never escaped.
-							case ' ':if (FieldArray[i].Text.IndexOf(Convert.ToString(charDelimiter)) > 0)
+							// A value holding the delimiter is quoted. Embedded quotes are never escaped.
+							case ' ':if (FieldArray[i].Text.IndexOf(Convert.ToString(charDelimiter)) >= 0)
 									 {
 										 sb.Append("\"" + FieldArray[i].Text + "\"");
 									 }
@@ -709,7 +708,7 @@ namespace NorreLix
 								break;
 							case '\'':sb.Append("'" + FieldArray[i].Text + "'");
 								break;
-							default:if (FieldArray[i].Text.IndexOf(Convert.ToString(charDelimiter)) > 0)
+							default:if (FieldArray[i].Text.IndexOf(Convert.ToString(charDelimiter)) >= 0)
 									{
 										sb.Append("\"" + FieldArray[i].Text + "\"");
 									}
@@ -750,7 +749,7 @@ namespace NorreLix
 			}
 			// The number after the last comma is always stored, so a list with no comma yields one
 			// char parsed from the whole string.
-			OUTBT[intIndex] = Convert.ToChar(Convert.ToInt16(INString.Substring(ii + 1, INString.Length - ii - 1)));
+			OUTBT[intIndex] = Convert.ToChar(Convert.ToInt16(INString.Substring(ii > 0 ? ii + 1 : 0)));
 		}
 
 		private string Keep(int Index, char[] INString) 
@@ -1647,24 +1646,24 @@ namespace NorreLix
 		private string TemporaryFileName(string OriginalFileName)
 		{
 			string strTempFileName = "";
-			if (OriginalFileName.IndexOf(".") > 0)
+			if (Path.GetFileName(OriginalFileName).IndexOf(".") > 0)
 			{
 				if (!OriginalFileName.ToUpper().EndsWith("BAK"))
 				{
-					// The name is cut at the first dot, not the last. Example: "a.b.txt" gives
-					// "a.bak", so two files sharing a stem get the same temp name.
-					strTempFileName = OriginalFileName.Substring(0,OriginalFileName.IndexOf(".")) + ".bak";
+					// The extension after the file name's last dot is replaced, so the temp file
+					// stays in the same folder. Example: "a.b.txt" gives "a.b.bak".
+					strTempFileName = OriginalFileName.Substring(0,OriginalFileName.LastIndexOf(".")) + ".bak";
 				}
 				else
 				{
 					// A name already ending in BAK gets .ba1, so the temp name differs from the
 					// source. Example: "data.bak" gives "data.ba1".
-					strTempFileName = OriginalFileName.Substring(0,OriginalFileName.IndexOf(".")) + ".ba1";
+					strTempFileName = OriginalFileName.Substring(0,OriginalFileName.LastIndexOf(".")) + ".ba1";
 				}
 			}
 			else
 			{
-				// A name with no dot, or only a leading dot, simply has ".bak" appended.
+				// A file name with no dot, or only a leading dot, simply has ".bak" appended.
 				strTempFileName = OriginalFileName + ".bak";
 			}
 			return strTempFileName;
