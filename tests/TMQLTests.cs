@@ -177,20 +177,24 @@ namespace NorreLix.Tests
             string strOutput = Path.Combine(Folder, "clean.dat");
             TMap objMap = new TMap();
             objMap.MapName = "SatoriWeb";
-            objMap.MapINFields = new[] { MapField("STREET", false, ""), MapField("CITY", false, "UNKNOWN") };
+            objMap.MapINFields = new[] { MapField("STREET", false, ""), MapField("CITY", false, "UNKNOWN&CO") };
             objMap.MapOUTFields = new[] { MapField("STATUS", true, ""), MapField("OSTREET", true, ""), MapField("OCITY", true, "") };
-            string strMap = Path.Combine(Folder, "map.xml");
+            string strMap = Path.Combine(Folder, "R&D map.xml");
             objMap.SaveMap(strMap);
+            new TMap().SaveMap(Path.Combine(Folder, "empty.xml"));
+            TMap objEmpty = new TMap();
+            objEmpty.LoadMap(Path.Combine(Folder, "empty.xml"));
+            Assert.Equal(0, objEmpty.INCount + objEmpty.OUTCount);
 
             TMap objLoaded = new TMap();
             objLoaded.LoadMap(strMap);
             Assert.Equal("SatoriWeb", objLoaded.MapName);
-            Assert.Equal(new[] { "STREET|False|", "CITY|False|UNKNOWN" }, objLoaded.MapINFields.Select(f => f.LinkField + "|" + f.LinkIsOutField + "|" + f.Default));
+            Assert.Equal(new[] { "STREET|False|", "CITY|False|UNKNOWN&CO" }, objLoaded.MapINFields.Select(f => f.LinkField + "|" + f.LinkIsOutField + "|" + f.Default));
             Assert.Equal(new[] { "STATUS|True|", "OSTREET|True|", "OCITY|True|" }, objLoaded.MapOUTFields.Select(f => f.LinkField + "|" + f.LinkIsOutField + "|" + f.Default));
 
             TMQLExecute objExecute = Run("INSERT INTO \"" + strOutput + "\" [1,1,\"STATUS\"][2,10,\"OSTREET\"][12,10,\"OCITY\"] VALUE (SELECT \"\", STREET, CITY FROM \""
                 + strInput + "\" [1,10,\"STREET\"][11,10,\"CITY\"]) APPLY \"" + strMap + "\"");
-            Assert.Equal(new[] { "CMAIN ST   TORONTO   ", "VMAIN ST 12TORONTO ON", "C          UNKNOWN   " }, File.ReadAllLines(strOutput));
+            Assert.Equal(new[] { "CMAIN ST   TORONTO   ", "VMAIN ST 12TORONTO ON", "C          UNKNOWN&CO" }, File.ReadAllLines(strOutput));
             Assert.Equal(new[] { 1, 2, 0 }, objExecute.Statistics.ListOfCounters[0].Take(3));
         }
 

@@ -172,15 +172,19 @@ namespace NorreLix
             try
             {
                 int i = 0;
+                intINFieldCount = 0;
+                intOUTFieldCount = 0;
+                INFields.Clear();
+                OUTFields.Clear();
                 //Load XML
                 objXML.Load(FileName);
                 XmlNode XMLD;
-                XMLD = objXML.ChildNodes[1];
+                XMLD = objXML.DocumentElement;
                 foreach (XmlNode xN in XMLD.ChildNodes)
                 {
                     if (xN.Name.ToUpper() == "MAP")
                     {
-                        strMap = xN.InnerXml;
+                        strMap = xN.InnerText;
                     }
                     if (xN.Name.ToUpper() == "TYPE")
                     {
@@ -188,7 +192,7 @@ namespace NorreLix
                     }
                     if (xN.Name.ToUpper() == "DLL")
                     {
-                        strDLLName = xN.InnerXml;
+                        strDLLName = xN.InnerText;
                     }
 
                     if (xN.Name.ToUpper() == "INFIELDS")
@@ -235,14 +239,14 @@ namespace NorreLix
                                             INFieldArray[i].DefaultFlag = true;
                                             if (xNNN.InnerText.Length > 0)
                                             {
-                                                INFieldArray[i].Default = xNNN.InnerXml;
+                                                INFieldArray[i].Default = xNNN.InnerText;
                                             }
                                             break;
                                         case "MAPFIELD":
-                                            INFieldArray[i].MapField = xNNN.InnerXml;
+                                            INFieldArray[i].MapField = xNNN.InnerText;
                                             break;
                                         case "LINKFIELD":
-                                            INFieldArray[i].LinkField = xNNN.InnerXml;
+                                            INFieldArray[i].LinkField = xNNN.InnerText;
                                             break;
                                         case "LINKISOUTFIELD":
                                             INFieldArray[i].LinkIsOutField = Convert.ToBoolean(xNNN.InnerXml);
@@ -268,16 +272,16 @@ namespace NorreLix
                                     switch (xNNN.Name.ToUpper())
                                     {
                                         case "MAPFIELD":
-                                            OUTFieldArray[i].MapField = xNNN.InnerXml;
+                                            OUTFieldArray[i].MapField = xNNN.InnerText;
                                             break;
                                         case "LINKFIELD":
-                                            OUTFieldArray[i].LinkField = xNNN.InnerXml;
+                                            OUTFieldArray[i].LinkField = xNNN.InnerText;
                                             break;
                                         case "DEFAULT":
                                             OUTFieldArray[i].DefaultFlag = true;
                                             if (xNNN.InnerText.Length > 0)
                                             {
-                                                OUTFieldArray[i].Default = xNNN.InnerXml;
+                                                OUTFieldArray[i].Default = xNNN.InnerText;
                                             }
                                             break;
                                         case "LINKISOUTFIELD":
@@ -307,17 +311,17 @@ namespace NorreLix
         /// </summary>
         public void SaveMap(string SourceName)
         {
-            StreamWriter objSW;
+            StreamWriter objSW = null;
             try
             {
 
                 this.strConnectionString = SourceName;
 
-                objSW = new StreamWriter(SourceName, false, System.Text.Encoding.Default);
+                objSW = new StreamWriter(SourceName, false, System.Text.Encoding.UTF8);
                 objSW.WriteLine("<?xml version=\"1.0\" encoding=\"utf-8\" ?>");
-                objSW.WriteLine("<Source name=\"" + strConnectionString.Trim() + "\">");
+                objSW.WriteLine("<Source name=\"" + System.Security.SecurityElement.Escape(strConnectionString.Trim()) + "\">");
 
-                objSW.WriteLine("  <Map>" + strMap.Trim() + "</Map>");
+                objSW.WriteLine("  <Map>" + System.Security.SecurityElement.Escape(strMap.Trim()) + "</Map>");
                 if (strType.Trim() == "")
                 {
                     strType = "APPLY";
@@ -325,9 +329,9 @@ namespace NorreLix
                 objSW.WriteLine("  <Type>" + strType.Trim() + "</Type>");
                 if (strDLLName.Trim() != "")
                 {
-                    objSW.WriteLine("  <DLL>" + strDLLName.Trim() + "</DLL>");
+                    objSW.WriteLine("  <DLL>" + System.Security.SecurityElement.Escape(strDLLName.Trim()) + "</DLL>");
                 }
-                if (INFieldArray.Length > 0)
+                if (INFieldArray != null && INFieldArray.Length > 0)
                 {
                     objSW.WriteLine("    <INFields>");
                     foreach (TMapField objArr in INFieldArray)
@@ -336,22 +340,22 @@ namespace NorreLix
                         {
                             objArr.Name = objArr.MapField;
                         }
-                        objSW.WriteLine("      <Field name =\"" + objArr.Name + "\">");
-                        objSW.WriteLine("        <MapField>" + objArr.MapField + "</MapField>");
-                        objSW.WriteLine("        <LinkField>" + objArr.LinkField + "</LinkField>");
+                        objSW.WriteLine("      <Field name =\"" + System.Security.SecurityElement.Escape(objArr.Name) + "\">");
+                        objSW.WriteLine("        <MapField>" + System.Security.SecurityElement.Escape(objArr.MapField) + "</MapField>");
+                        objSW.WriteLine("        <LinkField>" + System.Security.SecurityElement.Escape(objArr.LinkField) + "</LinkField>");
                         if (objArr.LinkIsOutField)
                         {
                             objSW.WriteLine("        <LinkIsOutField>" + objArr.LinkIsOutField.ToString() + "</LinkIsOutField>");
                         }
                         if (objArr.DefaultFlag)
                         {
-                            objSW.WriteLine("        <Default>" + objArr.Default + "</Default>");
+                            objSW.WriteLine("        <Default>" + System.Security.SecurityElement.Escape(objArr.Default) + "</Default>");
                         }
                         objSW.WriteLine("      </Field>");
                     }
                     objSW.WriteLine("    </INFields>");
                 }
-                if (OUTFieldArray.Length > 0)
+                if (OUTFieldArray != null && OUTFieldArray.Length > 0)
                 {
                     objSW.WriteLine("    <OUTFields>");
                     foreach (TMapField objArr in OUTFieldArray)
@@ -360,16 +364,16 @@ namespace NorreLix
                         {
                             objArr.Name = objArr.MapField;
                         }
-                        objSW.WriteLine("      <Field name =\"" + objArr.Name + "\">");
-                        objSW.WriteLine("        <MapField>" + objArr.MapField + "</MapField>");
-                        objSW.WriteLine("        <LinkField>" + objArr.LinkField + "</LinkField>");
+                        objSW.WriteLine("      <Field name =\"" + System.Security.SecurityElement.Escape(objArr.Name) + "\">");
+                        objSW.WriteLine("        <MapField>" + System.Security.SecurityElement.Escape(objArr.MapField) + "</MapField>");
+                        objSW.WriteLine("        <LinkField>" + System.Security.SecurityElement.Escape(objArr.LinkField) + "</LinkField>");
                         if (objArr.LinkIsOutField)
                         {
                             objSW.WriteLine("        <LinkIsOutField>" + objArr.LinkIsOutField.ToString() + "</LinkIsOutField>");
                         }
                         if (objArr.DefaultFlag)
                         {
-                            objSW.WriteLine("        <Default>" + objArr.Default + "</Default>");
+                            objSW.WriteLine("        <Default>" + System.Security.SecurityElement.Escape(objArr.Default) + "</Default>");
                         }
                         objSW.WriteLine("      </Field>");
                     }
@@ -384,6 +388,7 @@ namespace NorreLix
             }
             catch (Exception objEx)
             {
+                if (objSW != null) objSW.Close();
                 ApplicationException underlyingEx = new ApplicationException("Save Map:" + objEx.Message);
                 underlyingEx.Source = "System";
                 throw underlyingEx;

@@ -41,7 +41,7 @@ namespace NorreLix
         Category("Global Settings"),
         Browsable(true),
         Description("Default value exists"),
-        DefaultValue("false")]
+        DefaultValue(false)]
         public bool DefaultFlag
         {
             get
@@ -60,7 +60,7 @@ namespace NorreLix
         [ReadOnly(false),
         Category("Global Settings"),
         Browsable(true),
-        DefaultValue("false"),
+        DefaultValue(false),
         Description("Link field is output field in insert statment (TRUE) or not (FALSE)")]
         public bool LinkIsOutField
         {
