@@ -239,7 +239,7 @@ namespace TextMasterSplitAndJoin
             AFBrowser dlgBrowser = new AFBrowser();
             if (this.ATIndi == 1)
             {
-                dlgBrowser.Text = "Any File Split & Join Online Help";
+                dlgBrowser.Text = "TextMaster File Split & Join Online Help";
                 dlgBrowser.webBrowser1.Navigate("http://www.product-site.example/filesplit/help.html");
             }
             else
