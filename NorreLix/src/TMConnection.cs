@@ -19,7 +19,7 @@ namespace NorreLix
 	{
 		#region TMConnection private variables 
 		private string strType = "";
-		private string stTableName = "";
+		private string strTableName = "";
 		private string strConnectionString = "";
 		private int intFieldCount = 0;
 		private char charQuote = ' ';
@@ -142,8 +142,8 @@ namespace NorreLix
 		[Description("Table or View Name - only for SQL Connection"),ReadOnly(false),DefaultValue(""),Category("SQL Connection")]
 		public string TableName
 		{
-			get{return stTableName;}
-			set{stTableName = value;}
+			get{return strTableName;}
+			set{strTableName = value;}
 		}
 
 		[DefaultValue(""), Category("SQL Connection"),Description("Database Name - only for SQL Connection"),ReadOnly(false)]
@@ -185,9 +185,9 @@ namespace NorreLix
 		[ReadOnly(false), DefaultValue("false"),Description("Column names in first line if file type is delimited"),Category("Type Delimited")]
 		public bool ColumnNamesInFirstLine
 		{
-												get{return boolSkipFirstLine;}
-												set{boolSkipFirstLine = value;}
-										}
+			get{return boolSkipFirstLine;}
+			set{boolSkipFirstLine = value;}
+		}
 		
 		[Description("Quote if file type is delimited"),Category("Type Delimited"),ReadOnly(false),DefaultValue("None")]
 		public string Quote
@@ -236,8 +236,8 @@ namespace NorreLix
 		public int Count
 		{
 			get{return intFieldCount;}
-							set{intFieldCount = value;}
-					}
+			set{intFieldCount = value;}
+		}
 
 		[Description("If file type is fix it's line length, for delimited is number of fields and 0 for other file types."),Category("Global Settings"),ReadOnly(true),DefaultValue("0"),Browsable(false)]
 		public int ParsedLineLength
@@ -259,8 +259,8 @@ namespace NorreLix
 		}
 
 		[Description("Line of text from the file"), ReadOnly(true), DefaultValue(""),Browsable(false),Category("Global Settings")]
-					public string InputLine
-					{
+		public string InputLine
+		{
 			get{return line;}
 		}
 
@@ -314,7 +314,7 @@ namespace NorreLix
 					}
 					if (ParentNode.Name.ToUpper() == "TABLENAME")
 					{
-						stTableName = ParentNode.InnerXml; 
+						strTableName = ParentNode.InnerXml; 
 					}
 					if (ParentNode.Name.ToUpper() == "DATABASE")
 					{
@@ -359,7 +359,7 @@ namespace NorreLix
 								FieldArray[k] = new TMField();
 								// The field name is the first attribute, whatever its name, so the
 								// attribute order in the profile matters.
-								FieldArray[k].Name = ChildNode.Attributes[0].Value.ToString();
+								FieldArray[k].Name = ChildNode.Attributes[0].Value;
 								foreach (XmlNode ChildNode1 in ChildNode.ChildNodes)
 								{
 									switch (ChildNode1.Name.ToUpper())
@@ -511,9 +511,9 @@ namespace NorreLix
 				{
 					sw.WriteLine("  <NamesInFirstLine>" + boolSkipFirstLine.ToString() + "</NamesInFirstLine>");
 				}
-				if (stTableName.Trim() != "") 
+				if (strTableName.Trim() != "") 
 				{
-					sw.WriteLine("  <TableName>" + stTableName.Trim() + "</TableName>");  
+					sw.WriteLine("  <TableName>" + strTableName.Trim() + "</TableName>");  
 				}
 				if (strSQLDatabase.Trim() != "") 
 				{
@@ -908,7 +908,7 @@ namespace NorreLix
 							command = new SqlCommand();
 							// ']' in the table name is doubled so the name stays a single
 							// bracketed identifier.
-							command.CommandText = "select * from [" + stTableName.Trim().Replace("]", "]]") + "]";
+							command.CommandText = "select * from [" + strTableName.Trim().Replace("]", "]]") + "]";
 							command.Connection = SQLConn;
 							command.CommandTimeout = 3600;
 							reader = command.ExecuteReader();
@@ -927,7 +927,7 @@ namespace NorreLix
 							}
 							// The staging file is overwritten each time, unlike text outputs,
 							// which are appended to.
-							stwr = new StreamWriter(TempPath + stTableName, false, System.Text.Encoding.Default);
+							stwr = new StreamWriter(TempPath + strTableName, false, System.Text.Encoding.Default);
 						}
 						break;
 					default:
@@ -988,8 +988,7 @@ namespace NorreLix
 							// dropped and rebuilt from the fields before the load.
 							if (SQLCreateTable)
 							{
-								StringBuilder sbDDL = new StringBuilder();
-								sbDDL = CreateSQLDDL();
+								StringBuilder sbDDL = CreateSQLDDL();
 								command = new SqlCommand(sbDDL.ToString(), SQLConn);
 								command.CommandTimeout = 3600;
 								command.ExecuteNonQuery();
@@ -998,19 +997,19 @@ namespace NorreLix
 							{
 								command = new SqlCommand("", SQLConn);
 							}
-								command.CommandTimeout = 3600;
-								// The table is named as [database].dbo.[table] and ']' is doubled
-								// so names with brackets stay one identifier; with no database set
-								// it becomes .dbo.[table].
-								command.CommandText = @"BULK INSERT " + (strSQLDatabase.Length > 0 ? "[" + strSQLDatabase.Replace("]", "]]") + "]" : "") + ".dbo." + "[" + stTableName.Replace("]", "]]") + "]";
-								// The file path is a string literal in the statement, so single
-								// quotes are doubled. The path is the one OpenFile used for
-								// writing, TempPath plus table name.
-								command.CommandText += "FROM '" + (TempPath + stTableName).Replace("'", "''") + "'";
-								// ROWTERMINATOR is tab-newline because AllFieldsText ends every
-								// MSSQL field, the last one too, with a tab and WriteLine adds the
-								// newline.
-								command.CommandText += "WITH (FIELDTERMINATOR = '\\t',ROWTERMINATOR = '\\t\\n')";
+							command.CommandTimeout = 3600;
+							// The table is named as [database].dbo.[table] and ']' is doubled
+							// so names with brackets stay one identifier; with no database set
+							// it becomes .dbo.[table].
+							command.CommandText = @"BULK INSERT " + (strSQLDatabase.Length > 0 ? "[" + strSQLDatabase.Replace("]", "]]") + "]" : "") + ".dbo." + "[" + strTableName.Replace("]", "]]") + "]";
+							// The file path is a string literal in the statement, so single
+							// quotes are doubled. The path is the one OpenFile used for
+							// writing, TempPath plus table name.
+							command.CommandText += "FROM '" + (TempPath + strTableName).Replace("'", "''") + "'";
+							// ROWTERMINATOR is tab-newline because AllFieldsText ends every
+							// MSSQL field, the last one too, with a tab and WriteLine adds the
+							// newline.
+							command.CommandText += "WITH (FIELDTERMINATOR = '\\t',ROWTERMINATOR = '\\t\\n')";
 							command.ExecuteNonQuery();
 							command.Dispose();
 							SQLConn.Close(); SQLConn.Dispose();
@@ -1146,8 +1145,8 @@ namespace NorreLix
 		/// <returns></returns>
 		private List<string> SplitDelimitedTextLine(string Line, char Delimiter, char INQuote)
 		{
-			List<string> Lista = new List<string>();
-			if (Line == null || Line.Length <= 0) return Lista;
+			List<string> Values = new List<string>();
+			if (Line == null || Line.Length <= 0) return Values;
 			char delimiter = Delimiter;
 			// Any quote setting other than single, including None, splits on double quotes, so a
 			// double-quoted field is still unwrapped on read.
@@ -1176,7 +1175,7 @@ namespace NorreLix
 							// yields "a" and then reads b as quoted.
 							if (intIndex + 1 < Line.Length && Line[intIndex] == quote && Line[intIndex + 1] == delimiter)
 							{
-								Lista.Add(sbWord.ToString());
+								Values.Add(sbWord.ToString());
 								sbWord.Length = 0;
 								intIndex += 2;
 								intCommas += 1;
@@ -1190,7 +1189,7 @@ namespace NorreLix
 						}
 						else
 						{
-							Lista.Add(sbWord.ToString());
+							Values.Add(sbWord.ToString());
 							sbWord.Length = 0;
 							intIndex += 1;
 							intCommas += 1;
@@ -1207,7 +1206,7 @@ namespace NorreLix
 					{
 						if ((Line[intIndex] == quote && Line[intIndex + 1] == delimiter) || (Line[intIndex] == quote && Line[intIndex + 1] == Convert.ToChar("\n")))
 						{
-							Lista.Add(sbWord.ToString());
+							Values.Add(sbWord.ToString());
 							if (Line[intIndex] == quote && Line[intIndex + 1] == Convert.ToChar("\n"))
 							{
 								boolEOL = true;
@@ -1260,7 +1259,7 @@ namespace NorreLix
 				}
 				// When a quoted field ended with quote plus newline it was already added, so
 				// adding sbWord again here would duplicate it.
-				if (!boolEOL){Lista.Add(sbWord.ToString());}
+				if (!boolEOL){Values.Add(sbWord.ToString());}
 			}
 			catch(Exception E)
 			{
@@ -1268,7 +1267,7 @@ namespace NorreLix
 				AppException.Source="System";
 				throw AppException;
 			}
-			return Lista;
+			return Values;
 		}
 
 		/// <summary>
@@ -1280,20 +1279,20 @@ namespace NorreLix
 			int intIndex = 0;
 			string strFieldName = "";
 			string Line; 
-			List<string> Lista = new List<string>();
+			List<string> Values = new List<string>();
 			try
 			{
 				sr = new StreamReader(strConnectionString, System.Text.Encoding.Default);
 				// Only the first line is read; an empty file gives a null line and so no fields.
 				Line = sr.ReadLine();
-				Lista = SplitDelimitedTextLine(Line, charDelimiter, charQuote);
+				Values = SplitDelimitedTextLine(Line, charDelimiter, charQuote);
 				Fields.Clear();
-				foreach (string val in Lista)
+				foreach (string val in Values)
 				{
 					TMField Field = new TMField();
 					if (NamesInLine)
 					{
-						strFieldName = Lista[intIndex].ToString(); 
+						strFieldName = Values[intIndex]; 
 					}
 					else
 					{
@@ -1682,12 +1681,12 @@ namespace NorreLix
 							// The name goes inside N'[...]', so ']' is doubled for the identifier
 							// and '\'' for the string literal.
 							sbDDL.Append("if exists (select * from dbo.sysobjects where id = object_id(N'[");
-							sbDDL.Append(stTableName.Replace("]", "]]").Replace("'", "''"));
+							sbDDL.Append(strTableName.Replace("]", "]]").Replace("'", "''"));
 							sbDDL.Append("]') and OBJECTPROPERTY(id, N'IsUserTable') = 1) ");
 							sbDDL.Append("drop table [");
-							sbDDL.Append(stTableName.Replace("]", "]]"));
+							sbDDL.Append(strTableName.Replace("]", "]]"));
 							sbDDL.Append("]");
-							sbDDL.Append("CREATE TABLE [" + stTableName.Replace("]", "]]") + "] (");
+							sbDDL.Append("CREATE TABLE [" + strTableName.Replace("]", "]]") + "] (");
 							for (int i = 0; i < FieldArray.Length; i++)
 							{
 								// Every column is nullable varchar of the field's Length, so a

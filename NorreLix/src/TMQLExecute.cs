@@ -66,14 +66,14 @@ namespace NorreLix
       TMExecuteStatistics tmeStatistics = new TMExecuteStatistics();
       TMQLParser TMQLStatement = new TMQLParser();
       TMQLParser TMQLStatementExt = new TMQLParser();
-      System.Reflection.Assembly Fassem;
-      object Fo;
+      System.Reflection.Assembly FunctionsAssembly;
+      object FunctionsInstance;
       System.Reflection.MethodInfo FunctionsMethod;
-      System.Reflection.Assembly Wassem;
-      object Wo;
+      System.Reflection.Assembly WhereClauseAssembly;
+      object WhereClauseInstance;
       System.Reflection.MethodInfo WhereClauseMethod;
 
-        #region "Partial Read Properties"
+      #region "Partial Read Properties"
 
         bool boolPartialRead = false;
       int intPartialReadCount = 0;
@@ -233,7 +233,7 @@ namespace NorreLix
       /// </summary>
       [System.ComponentModel.Description("TMQL Where Clause Index")]
       [System.ComponentModel.Category("Appearance")]
-     public bool GenerateCode
+      public bool GenerateCode
       {
          get { return boolGenerateCode; }
          set { boolGenerateCode = value; }
@@ -367,8 +367,8 @@ namespace NorreLix
          System.IO.StreamWriter sw;
          try
          {
-            bool sucess = System.IO.File.Exists(TMQLStatement.Connection.ConnectionString);
-            if (!sucess)
+            bool exists = System.IO.File.Exists(TMQLStatement.Connection.ConnectionString);
+            if (!exists)
                return;
             string TMPOutputPath = TemporaryFileName(TMQLStatement.Connection.ConnectionString);
             sw = new System.IO.StreamWriter(TMPOutputPath, false, System.Text.Encoding.Default);
@@ -441,7 +441,7 @@ namespace NorreLix
             System.IO.StreamWriter sw = new System.IO.StreamWriter(TMPOutputPath, false, System.Text.Encoding.Default);
             tmeStatistics.StartTime = DateTime.Now;
             System.Text.StringBuilder sbTemp = new System.Text.StringBuilder();
-            bool first = false;
+            bool pending = false;
             TMQLStatement.Connection.Open(true);
             tmeStatistics.TotalBytes = TMQLStatement.Connection.TotalSizeInBytes;
             tmeStatistics.LinesScanned = 0;
@@ -459,10 +459,10 @@ namespace NorreLix
                {
                   if (tmeStatistics.LinesProcessed >= TMQLStatement.CommandParsed.TotalLines && TMQLStatement.CommandParsed.TotalLines > 0)
                   {
-                     if (first)
+                     if (pending)
                      {
                         sw.WriteLine(sbTemp);
-                        first = false;
+                        pending = false;
                      }
                      sw.WriteLine(TMQLStatement.Connection.InputLine);
                      TMQLStatement.Connection.ReadNextLineParsed();
@@ -477,7 +477,7 @@ namespace NorreLix
                      }
                      else
                      {
-                        if (first)
+                        if (pending)
                         {
                            if (TMQLStatement.Connection.InputLine.StartsWith(TMQLStatement.CommandParsed.Parameters.Trim()) 
                               || TMQLStatement.Connection.InputLine.Contains(TMQLStatement.CommandParsed.Parameters.Trim()))
@@ -499,7 +499,7 @@ namespace NorreLix
                            {
                               sbTemp.Length = 0;
                               sbTemp.Append(TMQLStatement.Connection.InputLine.Trim());
-                              first = true;
+                              pending = true;
                               tmeStatistics.LinesProcessed++;
                            }
                         }
@@ -509,7 +509,7 @@ namespace NorreLix
                }
             }
             //the last joined record is still pending at the end of the file
-            if (first)
+            if (pending)
                sw.WriteLine(sbTemp);
             sw.Close();
             sw.Dispose();
@@ -1056,7 +1056,7 @@ namespace NorreLix
             csharpWhere += sWhereSource;
             csharpWhere += "       {\r\n";
             csharpWhere += "       bool Result = false;\r\n";
-            csharpWhere += "         if(" + INStatement.CommandParsed.Where.ToString() + ")\r\n";
+            csharpWhere += "         if(" + INStatement.CommandParsed.Where + ")\r\n";
             csharpWhere += "                 Result = true;\r\n";
             csharpWhere += "         else\r\n";
             csharpWhere += "                 Result = false;\r\n";
@@ -1078,9 +1078,9 @@ namespace NorreLix
             }
             else
             {
-               Wassem = boolGenerateCode ? System.Reflection.Assembly.LoadFrom(sCompilerOutput) : cr.CompiledAssembly;
-               Wo = Wassem.CreateInstance("TMQLWhereClassLibrary.Where");
-               WhereClauseMethod = Wassem.GetType("TMQLWhereClassLibrary.Where").GetMethod("Execute");
+               WhereClauseAssembly = boolGenerateCode ? System.Reflection.Assembly.LoadFrom(sCompilerOutput) : cr.CompiledAssembly;
+               WhereClauseInstance = WhereClauseAssembly.CreateInstance("TMQLWhereClassLibrary.Where");
+               WhereClauseMethod = WhereClauseAssembly.GetType("TMQLWhereClassLibrary.Where").GetMethod("Execute");
             }
          }
       }
@@ -1099,7 +1099,7 @@ namespace NorreLix
          }
          object[] oArgs = new object[cindex + 1];
          //our where clause is in WhereClause
-         oArgs[0] = TMQLStatement.CommandParsed.Where.ToString();
+         oArgs[0] = TMQLStatement.CommandParsed.Where;
          cindex = 1;
          foreach (TMField f in TMQLStatement.Connection.FieldArray)
          {
@@ -1111,7 +1111,7 @@ namespace NorreLix
             oArgs[cindex] = f.Text;
             cindex++;
          }
-         object ret =(object)WhereClauseMethod.Invoke(Wo, oArgs);
+         object ret = WhereClauseMethod.Invoke(WhereClauseInstance, oArgs);
          //the invoked method returns a boolean result
          bool boolResult = true;
          if (ret.ToString().ToUpper() == "TRUE") 
@@ -1150,7 +1150,7 @@ namespace NorreLix
                }
                break;
             }
-            string sCompilerOutput = strDLLFolderPath.Trim() + "function" + intFunctionIndex.ToString() + ".dll"; ;
+            string sCompilerOutput = strDLLFolderPath.Trim() + "function" + intFunctionIndex.ToString() + ".dll";
             if (Extended)
                strExtFunctionsCode = sCompilerOutput;
             else
@@ -1239,9 +1239,9 @@ namespace NorreLix
             }
             else
             {
-               Fassem = boolGenerateCode ? System.Reflection.Assembly.LoadFrom(sCompilerOutput) : cr.CompiledAssembly;
-               Fo = Fassem.CreateInstance("TMQLFunctionClassLibrary.Functions");
-               FunctionsMethod = Fassem.GetType("TMQLFunctionClassLibrary.Functions").GetMethod("Execute");
+               FunctionsAssembly = boolGenerateCode ? System.Reflection.Assembly.LoadFrom(sCompilerOutput) : cr.CompiledAssembly;
+               FunctionsInstance = FunctionsAssembly.CreateInstance("TMQLFunctionClassLibrary.Functions");
+               FunctionsMethod = FunctionsAssembly.GetType("TMQLFunctionClassLibrary.Functions").GetMethod("Execute");
             }
          }
       }
@@ -1270,7 +1270,7 @@ namespace NorreLix
             oArgs[cindex] = f.Text;
             cindex++;
          }
-         object ret = (object)FunctionsMethod.Invoke(Fo, oArgs);
+         object ret = FunctionsMethod.Invoke(FunctionsInstance, oArgs);
          return ret.ToString();
       }
 
@@ -1340,7 +1340,7 @@ namespace NorreLix
          if (INQuote == Convert.ToChar("'"))
             Quote = Convert.ToChar("'");
 
-         bool QuoteIndex = true;
+         bool OutsideQuotes = true;
          bool BreakoutNow = false;
          bool AcceptedEOL = false;
          int TextIndex = 0;
@@ -1348,7 +1348,7 @@ namespace NorreLix
          System.Text.StringBuilder NewField = new System.Text.StringBuilder("", 10000);
          if (Line[TextIndex] == Quote)
          {
-            QuoteIndex = false;
+            OutsideQuotes = false;
             TextIndex++;
          }
          int LastPosition = Line.Length - 1;
@@ -1356,7 +1356,7 @@ namespace NorreLix
          {
             while (!BreakoutNow)
             {
-               if (QuoteIndex)
+               if (OutsideQuotes)
                {
                   if (Line[TextIndex] != Delimiter)
                   {
@@ -1368,7 +1368,7 @@ namespace NorreLix
                            NewField.Length = 0;
                            TextIndex = TextIndex + 2;
                            FieldIndex++;
-                           QuoteIndex = false;
+                           OutsideQuotes = false;
                         }
                         else
                         {
@@ -1395,7 +1395,7 @@ namespace NorreLix
                         if (Line[TextIndex] == Quote)
                         {
                            TextIndex++;
-                           QuoteIndex = false;
+                           OutsideQuotes = false;
                         }
                      }
 
@@ -1403,7 +1403,7 @@ namespace NorreLix
                }
                else
                {
-                  //not quote index
+                  //inside quotes
                   if ((Line[TextIndex] == Quote && Line[TextIndex + 1] == Delimiter) ||
                     (Line[TextIndex] == Quote && Line[TextIndex + 1] == Convert.ToChar("\n")))
                   {
@@ -1423,18 +1423,18 @@ namespace NorreLix
                         {
                            if (LastPosition <= TextIndex)
                            {
-                              QuoteIndex = true;
+                              OutsideQuotes = true;
                            }
                            else
                            {
                               if (Line[TextIndex] == Quote)
                               {
                                  TextIndex++;
-                                 QuoteIndex = false;
+                                 OutsideQuotes = false;
                               }
                               else
                               {
-                                 QuoteIndex = true;
+                                 OutsideQuotes = true;
                               }
                            }
                         }
@@ -1446,7 +1446,7 @@ namespace NorreLix
                      TextIndex++;
                   }
                }
-               if (TextIndex > LastPosition || (TextIndex + 1 > LastPosition && !QuoteIndex))
+               if (TextIndex > LastPosition || (TextIndex + 1 > LastPosition && !OutsideQuotes))
                {
                   //last possible it was either a quote or a character (read a field too)
                   BreakoutNow = true;

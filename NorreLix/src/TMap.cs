@@ -230,7 +230,7 @@ namespace NorreLix
                             if (xNN.Name.ToUpper() == "FIELD")
                             {
                                 INFieldArray[i] = new TMapField();
-                                INFieldArray[i].Name = xNN.Attributes[0].Value.ToString();
+                                INFieldArray[i].Name = xNN.Attributes[0].Value;
                                 foreach (XmlNode xNNN in xNN.ChildNodes)
                                 {
                                     switch (xNNN.Name.ToUpper())
@@ -266,7 +266,7 @@ namespace NorreLix
                             if (xNN.Name.ToUpper() == "FIELD")
                             {
                                 OUTFieldArray[i] = new TMapField();
-                                OUTFieldArray[i].Name = xNN.Attributes[0].Value.ToString();
+                                OUTFieldArray[i].Name = xNN.Attributes[0].Value;
                                 foreach (XmlNode xNNN in xNN.ChildNodes)
                                 {
                                     switch (xNNN.Name.ToUpper())

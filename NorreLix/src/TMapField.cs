@@ -9,7 +9,7 @@ namespace NorreLix
         private string strName = "";
         private string strMapField = "";
         private string strLinkField = "";
-        private bool strLinkOUT = false;
+        private bool boolLinkOUT = false;
         private string strText = "";
         private bool boolDefaultFlag = false;
         private StringBuilder strDefault = new StringBuilder();
@@ -66,11 +66,11 @@ namespace NorreLix
         {
             get
             {
-                return strLinkOUT;
+                return boolLinkOUT;
             }
             set
             {
-                strLinkOUT = value;
+                boolLinkOUT = value;
             }
         }
 
@@ -86,7 +86,7 @@ namespace NorreLix
         {
             get
             {
-                return strMapField.ToString(); ;
+                return strMapField;
             }
             set
             {
@@ -106,7 +106,7 @@ namespace NorreLix
         {
             get
             {
-                return strLinkField.ToString();
+                return strLinkField;
             }
             set
             {
