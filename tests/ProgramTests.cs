@@ -28,7 +28,7 @@ namespace NorreLix.Tests
         public void StartShowsWelcomeThenReopensTheWindowUsedLast()
         {
             MainFrom frmMain = Start(true, "");
-            foreach (string strButton in new[] { "btnSplit", "btnJoin", "btnSetup", "btnHelp", "tbnKeys", "btnBuy", "btnMobile", "btnExit" })
+            foreach (string strButton in new[] { "btnSplit", "btnJoin", "btnSetup", "btnHelp", "btnKeys", "btnBuy", "btnMobile", "btnExit" })
             {
                 Assert.True(Control<Button>(frmMain, strButton).Visible, strButton);
             }
@@ -108,7 +108,7 @@ namespace NorreLix.Tests
                 {
                     dlg.txtValue.Text = strName;
                     dlg.txtValue2.Text = "ann@example.test";
-                    dlg.toolStripButton1.PerformClick();
+                    dlg.toolStripButtonOK.PerformClick();
                 });
                 Click(frmSetup, "btnAdd");
             }
@@ -214,7 +214,7 @@ namespace NorreLix.Tests
                 }
                 frmRegistration.Close();
             });
-            Click(frmMain, "tbnKeys");
+            Click(frmMain, "btnKeys");
 
             Assert.All(Results, r => Assert.StartsWith("Key refused: ", r));
             Assert.Contains("none001.txt", Results[0]);

@@ -19,7 +19,7 @@ namespace TextMasterSplitAndJoin
         public System.Windows.Forms.TextBox txtValue;
         public System.Windows.Forms.TextBox txtValue2;
         public System.Windows.Forms.Label lblValue2;
-        public ToolStripButton toolStripButton1;
+        public ToolStripButton toolStripButtonOK;
 
         /// <summary>
         /// Clean up any resources being used.
@@ -47,7 +47,7 @@ namespace TextMasterSplitAndJoin
             this.toolStripButtonCancel = new System.Windows.Forms.ToolStripButton();
             this.lblValue2 = new System.Windows.Forms.Label();
             this.txtValue2 = new System.Windows.Forms.TextBox();
-            this.toolStripButton1 = new System.Windows.Forms.ToolStripButton();
+            this.toolStripButtonOK = new System.Windows.Forms.ToolStripButton();
             this.toolStrip1.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -70,7 +70,7 @@ namespace TextMasterSplitAndJoin
             // toolStrip1
             // 
             this.toolStrip1.Items.AddRange( new System.Windows.Forms.ToolStripItem[] {
-            this.toolStripButton1,
+            this.toolStripButtonOK,
             this.toolStripButtonCancel} );
             this.toolStrip1.Location = new System.Drawing.Point( 0, 0 );
             this.toolStrip1.Name = "toolStrip1";
@@ -104,15 +104,15 @@ namespace TextMasterSplitAndJoin
             this.txtValue2.Size = new System.Drawing.Size( 240, 20 );
             this.txtValue2.TabIndex = 4;
             // 
-            // toolStripButton1
+            // toolStripButtonOK
             // 
-            this.toolStripButton1.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.toolStripButton1.Image = global::TextMasterSplitAndJoin.Properties.Resources.ok_config_16_hot;
-            this.toolStripButton1.ImageTransparentColor = System.Drawing.Color.Magenta;
-            this.toolStripButton1.Name = "toolStripButton1";
-            this.toolStripButton1.Size = new System.Drawing.Size( 23, 22 );
-            this.toolStripButton1.Text = "OK";
-            this.toolStripButton1.Click += new System.EventHandler( this.toolStripButton1_Click );
+            this.toolStripButtonOK.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            this.toolStripButtonOK.Image = global::TextMasterSplitAndJoin.Properties.Resources.ok_config_16_hot;
+            this.toolStripButtonOK.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.toolStripButtonOK.Name = "toolStripButtonOK";
+            this.toolStripButtonOK.Size = new System.Drawing.Size( 23, 22 );
+            this.toolStripButtonOK.Text = "OK";
+            this.toolStripButtonOK.Click += new System.EventHandler( this.toolStripButtonOK_Click );
             // 
             // InputDoubleValue
             // 
@@ -132,7 +132,7 @@ namespace TextMasterSplitAndJoin
             this.ShowInTaskbar = false;
             this.Text = "Enter Values";
             this.TopMost = true;
-            this.Load += new System.EventHandler( this.InputSingleValue_Load );
+            this.Load += new System.EventHandler( this.InputDoubleValue_Load );
             this.toolStrip1.ResumeLayout( false );
             this.toolStrip1.PerformLayout();
             this.ResumeLayout( false );
@@ -151,11 +151,11 @@ namespace TextMasterSplitAndJoin
             this.InitializeComponent();
         }
 
-        private void InputSingleValue_Load( object sender, EventArgs e )
+        private void InputDoubleValue_Load( object sender, EventArgs e )
         {
         }
 
-        private void toolStripButton1_Click( object sender, EventArgs e )
+        private void toolStripButtonOK_Click( object sender, EventArgs e )
         {
             if (this.txtValue.Text.Trim() != string.Empty)
             {

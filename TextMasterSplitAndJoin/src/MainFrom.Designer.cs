@@ -18,13 +18,13 @@ namespace TextMasterSplitAndJoin
         private Button btnJoin;
         private Button btnExit;
         private GroupBox gbSplit;
-        private GroupBox groupBox2;
+        private GroupBox gbJoin;
         private Label label1;
-        private Label gbJoin;
+        private Label lblJoin;
         private ToolTip toolTip1;
         private Button btnBuy;
         private GroupBox groupBox1;
-        private Button tbnKeys;
+        private Button btnKeys;
         private Button btnHelp;
         private Button btnMobile;
         private GroupBox gbBuyNow;
@@ -41,8 +41,8 @@ namespace TextMasterSplitAndJoin
         private GroupBox groupBox3;
         private GroupBox gbExit;
         private Label label7;
-        private Form1 FR;
-        private Join JO;
+        private Form1 frmSplit;
+        private Join frmJoin;
 
         /// <summary>
         /// Clean up any resources being used.
@@ -68,14 +68,14 @@ namespace TextMasterSplitAndJoin
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MainFrom));
             this.gbSplit = new System.Windows.Forms.GroupBox();
             this.label1 = new System.Windows.Forms.Label();
-            this.groupBox2 = new System.Windows.Forms.GroupBox();
-            this.gbJoin = new System.Windows.Forms.Label();
+            this.gbJoin = new System.Windows.Forms.GroupBox();
+            this.lblJoin = new System.Windows.Forms.Label();
             this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
             this.btnExit = new System.Windows.Forms.Button();
             this.btnSetup = new System.Windows.Forms.Button();
             this.btnMobile = new System.Windows.Forms.Button();
             this.btnHelp = new System.Windows.Forms.Button();
-            this.tbnKeys = new System.Windows.Forms.Button();
+            this.btnKeys = new System.Windows.Forms.Button();
             this.btnBuy = new System.Windows.Forms.Button();
             this.btnJoin = new System.Windows.Forms.Button();
             this.btnSplit = new System.Windows.Forms.Button();
@@ -94,7 +94,7 @@ namespace TextMasterSplitAndJoin
             this.gbExit = new System.Windows.Forms.GroupBox();
             this.label7 = new System.Windows.Forms.Label();
             this.gbSplit.SuspendLayout();
-            this.groupBox2.SuspendLayout();
+            this.gbJoin.SuspendLayout();
             this.gbBuyNow.SuspendLayout();
             this.gbHelp.SuspendLayout();
             this.gbKeys.SuspendLayout();
@@ -124,25 +124,25 @@ namespace TextMasterSplitAndJoin
             this.label1.Text = "FILE SPLIT";
             this.label1.Click += new System.EventHandler( this.label1_Click );
             // 
-            // groupBox2
-            // 
-            this.groupBox2.Controls.Add( this.gbJoin );
-            this.groupBox2.Enabled = false;
-            this.groupBox2.Location = new System.Drawing.Point( 86, 78 );
-            this.groupBox2.Name = "groupBox2";
-            this.groupBox2.Size = new System.Drawing.Size( 104, 55 );
-            this.groupBox2.TabIndex = 4;
-            this.groupBox2.TabStop = false;
-            // 
             // gbJoin
             // 
-            this.gbJoin.AutoSize = true;
-            this.gbJoin.Font = new System.Drawing.Font( "Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte) (0)) );
-            this.gbJoin.Location = new System.Drawing.Point( 17, 24 );
+            this.gbJoin.Controls.Add( this.lblJoin );
+            this.gbJoin.Enabled = false;
+            this.gbJoin.Location = new System.Drawing.Point( 86, 78 );
             this.gbJoin.Name = "gbJoin";
-            this.gbJoin.Size = new System.Drawing.Size( 65, 13 );
-            this.gbJoin.TabIndex = 0;
-            this.gbJoin.Text = "FILE JOIN";
+            this.gbJoin.Size = new System.Drawing.Size( 104, 55 );
+            this.gbJoin.TabIndex = 4;
+            this.gbJoin.TabStop = false;
+            // 
+            // lblJoin
+            // 
+            this.lblJoin.AutoSize = true;
+            this.lblJoin.Font = new System.Drawing.Font( "Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte) (0)) );
+            this.lblJoin.Location = new System.Drawing.Point( 17, 24 );
+            this.lblJoin.Name = "lblJoin";
+            this.lblJoin.Size = new System.Drawing.Size( 65, 13 );
+            this.lblJoin.TabIndex = 0;
+            this.lblJoin.Text = "FILE JOIN";
             // 
             // btnExit
             // 
@@ -203,20 +203,20 @@ namespace TextMasterSplitAndJoin
             this.btnHelp.Enter += new System.EventHandler( this.btnHelp_Enter );
             this.btnHelp.MouseEnter += new System.EventHandler( this.btnHelp_Enter );
             // 
-            // tbnKeys
+            // btnKeys
             // 
-            this.tbnKeys.Image = global::TextMasterSplitAndJoin.Properties.Resources.lock_remove_16_hot;
-            this.tbnKeys.Location = new System.Drawing.Point( 12, 275 );
-            this.tbnKeys.Name = "tbnKeys";
-            this.tbnKeys.Size = new System.Drawing.Size( 75, 47 );
-            this.tbnKeys.TabIndex = 7;
-            this.toolTip1.SetToolTip( this.tbnKeys, "Import Keys" );
-            this.tbnKeys.UseVisualStyleBackColor = true;
-            this.tbnKeys.MouseLeave += new System.EventHandler( this.tbnKeys_Leave );
-            this.tbnKeys.Click += new System.EventHandler( this.tbnKeys_Click );
-            this.tbnKeys.Leave += new System.EventHandler( this.tbnKeys_Leave );
-            this.tbnKeys.Enter += new System.EventHandler( this.tbnKeys_Enter );
-            this.tbnKeys.MouseEnter += new System.EventHandler( this.tbnKeys_Enter );
+            this.btnKeys.Image = global::TextMasterSplitAndJoin.Properties.Resources.lock_remove_16_hot;
+            this.btnKeys.Location = new System.Drawing.Point( 12, 275 );
+            this.btnKeys.Name = "btnKeys";
+            this.btnKeys.Size = new System.Drawing.Size( 75, 47 );
+            this.btnKeys.TabIndex = 7;
+            this.toolTip1.SetToolTip( this.btnKeys, "Import Keys" );
+            this.btnKeys.UseVisualStyleBackColor = true;
+            this.btnKeys.MouseLeave += new System.EventHandler( this.btnKeys_Leave );
+            this.btnKeys.Click += new System.EventHandler( this.btnKeys_Click );
+            this.btnKeys.Leave += new System.EventHandler( this.btnKeys_Leave );
+            this.btnKeys.Enter += new System.EventHandler( this.btnKeys_Enter );
+            this.btnKeys.MouseEnter += new System.EventHandler( this.btnKeys_Enter );
             // 
             // btnBuy
             // 
@@ -407,10 +407,10 @@ namespace TextMasterSplitAndJoin
             this.Controls.Add( this.gbBuyNow );
             this.Controls.Add( this.btnMobile );
             this.Controls.Add( this.btnHelp );
-            this.Controls.Add( this.tbnKeys );
+            this.Controls.Add( this.btnKeys );
             this.Controls.Add( this.groupBox1 );
             this.Controls.Add( this.btnBuy );
-            this.Controls.Add( this.groupBox2 );
+            this.Controls.Add( this.gbJoin );
             this.Controls.Add( this.gbSplit );
             this.Controls.Add( this.btnExit );
             this.Controls.Add( this.btnJoin );
@@ -424,8 +424,8 @@ namespace TextMasterSplitAndJoin
             this.Load += new System.EventHandler( this.MainFrom_Load );
             this.gbSplit.ResumeLayout( false );
             this.gbSplit.PerformLayout();
-            this.groupBox2.ResumeLayout( false );
-            this.groupBox2.PerformLayout();
+            this.gbJoin.ResumeLayout( false );
+            this.gbJoin.PerformLayout();
             this.gbBuyNow.ResumeLayout( false );
             this.gbBuyNow.PerformLayout();
             this.gbHelp.ResumeLayout( false );

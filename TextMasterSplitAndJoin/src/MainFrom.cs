@@ -52,19 +52,19 @@ namespace TextMasterSplitAndJoin
 
         private void btnSplit_Click(object sender, EventArgs e)
         {
-            this.FR = new Form1();
-            this.FR.Disposed += new EventHandler(this.FR_Disposed);
-            this.FR.ATIndi = this.ATIndi;
+            this.frmSplit = new Form1();
+            this.frmSplit.Disposed += new EventHandler(this.frmSplit_Disposed);
+            this.frmSplit.ATIndi = this.ATIndi;
             // The button stays disabled while the split window exists, so only one can be open;
-            // FR_Disposed re-enables it.
+            // frmSplit_Disposed re-enables it.
             this.btnSplit.Enabled = false;
-            this.FR.TMEMAILEn = this.TMEMAILEn;
-            this.FR.Show();
+            this.frmSplit.TMEMAILEn = this.TMEMAILEn;
+            this.frmSplit.Show();
             // Location is set after Show, placing the window 2 pixels right of the main form's
             // outer edge.
             Point location = this.Location;
             location.X += this.Width + 2;
-            this.FR.Location = location;
+            this.frmSplit.Location = location;
             // Saved at once so the next start can reopen a window from this value in
             // MainFrom_Load.
             Settings.Default.Open = "SPLIT";
@@ -73,16 +73,16 @@ namespace TextMasterSplitAndJoin
 
         private void btnJoin_Click(object sender, EventArgs e)
         {
-            this.JO = new Join();
-            this.JO.Disposed += new EventHandler(this.JO_Disposed);
-            this.JO.ATIndi = this.ATIndi;
+            this.frmJoin = new Join();
+            this.frmJoin.Disposed += new EventHandler(this.frmJoin_Disposed);
+            this.frmJoin.ATIndi = this.ATIndi;
             // Join gets no TMEMAILEn, unlike the split window.
             this.btnJoin.Enabled = false;
 
-            this.JO.Show();
+            this.frmJoin.Show();
             Point location = this.Location;
             location.X += this.Width + 2;
-            this.JO.Location = location;
+            this.frmJoin.Location = location;
             Settings.Default.Open = "JOIN";
             Settings.Default.Save();
         }
@@ -92,12 +92,12 @@ namespace TextMasterSplitAndJoin
             this.Close();
         }
 
-        private void FR_Disposed(object sender, EventArgs e)
+        private void frmSplit_Disposed(object sender, EventArgs e)
         {
             this.btnSplit.Enabled = true;
         }
 
-        private void JO_Disposed(object sender, EventArgs e)
+        private void frmJoin_Disposed(object sender, EventArgs e)
         {
             this.btnJoin.Enabled = true;
         }
@@ -118,12 +118,12 @@ namespace TextMasterSplitAndJoin
 
         private void btnJoin_MouseEnter(object sender, EventArgs e)
         {
-            this.groupBox2.Enabled = true;
+            this.gbJoin.Enabled = true;
         }
 
         private void btnJoin_MouseLeave(object sender, EventArgs e)
         {
-            this.groupBox2.Enabled = false;
+            this.gbJoin.Enabled = false;
         }
 
         private void label1_Click(object sender, EventArgs e)
@@ -140,12 +140,12 @@ namespace TextMasterSplitAndJoin
             this.gbHelp.Enabled = false;
         }
 
-        private void tbnKeys_Enter(object sender, EventArgs e)
+        private void btnKeys_Enter(object sender, EventArgs e)
         {
             this.gbKeys.Enabled = true;
         }
 
-        private void tbnKeys_Leave(object sender, EventArgs e)
+        private void btnKeys_Leave(object sender, EventArgs e)
         {
             this.gbKeys.Enabled = false;
         }
@@ -203,7 +203,6 @@ namespace TextMasterSplitAndJoin
                 else
                 {
                     dlgwelcome.Text = "Welcome to TextMaster File Split & Join (TMFSJ)";
-                    this.Text = this.Text;
                 }
 
                 dlgwelcome.Show();
@@ -215,7 +214,7 @@ namespace TextMasterSplitAndJoin
             this.TMEMAILEn.LoadDirectory();
         }
 
-        private void tbnKeys_Click(object sender, EventArgs e)
+        private void btnKeys_Click(object sender, EventArgs e)
         {
             Registration dlgreg = new Registration();
             Point aloc = this.Location;
